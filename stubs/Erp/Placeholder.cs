@@ -1,0 +1,1 @@
+namespace ErpBS100 { public class ErpBS {} }

@@ -1,0 +1,1 @@
+namespace JoeBlogs { public class WordPressWrapper {} }
