@@ -85,7 +85,7 @@ namespace Drarotro.Wordpress.Extensibility
             return resultado;
         }
 
-        private static T DeserializeJSon<T>(string jsonString)
+        internal static T DeserializeJSon<T>(string jsonString)
         {
 
             // Dates are read as "yyyy-MM-ddTHH:mm:ssZ", and dictionaries are read as plain JSON
@@ -97,6 +97,22 @@ namespace Drarotro.Wordpress.Extensibility
             var data = (T)ser.ReadObject(stream);
             stream.Dispose();
             return data;
+        }
+
+        internal static string SerializeJSon<T>(T objeto)
+        {
+            var ser = new DataContractJsonSerializer(typeof(T), new DataContractJsonSerializerSettings { DateTimeFormat = new DateTimeFormat("yyyy-MM-ddTHH:mm:ssZ"), UseSimpleDictionaryFormat = true });
+            using (var stream = new MemoryStream())
+            {
+                ser.WriteObject(stream, objeto);
+                return Encoding.UTF8.GetString(stream.ToArray());
+            }
+        }
+
+        internal static string GetStreamContent(Stream stream, string charset)
+        {
+            using (var reader = new StreamReader(stream, Encoding.GetEncoding(charset.Trim())))
+                return reader.ReadToEnd();
         }
 
         /// <summary>

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Drarotro.Wordpress;
 using Drarotro.Wordpress.Extensibility;
 using System.Reflection;
-using Drarotro.Extensibility.CustomCode;
 using StdBE100;
 using ErpBS100;
 using StdPlatBS100;
@@ -26,10 +25,10 @@ namespace Drarotro.Wordpress.Extensibility
             Sql = "select * From TDU_ConfigWordpress ";
             StdBELista Dados = Motor.Consulta(Sql);
             Dados.NoInicio();
-            clsDadosWordpress = new Globals.Wordpress();
+            clsDadosWordpress = IntegrationService.clsDadosWordPress;
             // Only the first row of TDU_ConfigWordpress is read, because the return inside the
-            // loop exits after one pass. With no rows, every field keeps the default of a freshly
-            // created Globals.Wordpress.
+            // loop exits after one pass. With no rows, every field keeps what IntegrationService
+            // was given (Initialize, DefineFTP).
             while (!Dados.NoFim())
             {
                 clsDadosWordpress.wordpress_url = Utils.FStr(Dados.Valor("CDU_SiteURL"));

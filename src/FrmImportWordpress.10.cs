@@ -8,7 +8,6 @@ using System.Data.OleDb;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using System.Security.Principal;
-using Drarotro.Extensibility.CustomCode;
 using System.ServiceModel;
 using System.Security;
 using Drarotro.Wordpress.Extensibility.Properties;

@@ -1,6 +1,4 @@
 using ErpBS100;
-using Drarotro.Extensibility.Customization;
-using Drarotro.Extensibility.BusinessEntities;
 using System;
 using System.ComponentModel;
 using System.Linq;

@@ -13,11 +13,9 @@ using IVndBS100;
 using InvBE100;
 using IInvBS100;
 using IntBE100;
-using Drarotro.Extensibility.Integration.BusinessEntities;
 using FluentFTP;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
-using Drarotro.Extensibility.CustomCode;
 using System.Net.Mime;
 
 namespace Drarotro.Wordpress.Extensibility

@@ -16,7 +16,6 @@ using System.Xml.Xsl;
 using System.Xml.XPath;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Description;
-using Drarotro.Extensibility.BusinessEntities;
 using System.Net.Security;
 
 using StdBE100;

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 
-using Drarotro.Extensibility.CustomCode;
 
 using System.Data.Odbc;
 using ErpBS100;

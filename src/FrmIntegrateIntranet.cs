@@ -80,7 +80,7 @@ namespace Drarotro.Wordpress.Extensibility
             Plataforma = PlataformaERP;
 
             BDLojas = BaseDadosLojas;
-            UrlSite = URL;
+            UrlSite = URL.TrimEnd('/') + "/";
 
             Inicializa();
         }
@@ -530,7 +530,7 @@ namespace Drarotro.Wordpress.Extensibility
             else
                 VarArmazem = VarArmazem.Replace("[FORN]", "");
 
-            docxml.Load("https://www.talravia.example/melribex/suppliers/export.php" + VarArmazem);
+            docxml.Load(UrlSite + "suppliers/export.php" + VarArmazem);
 
             List<int> list = new List<int>();
 
@@ -805,7 +805,7 @@ namespace Drarotro.Wordpress.Extensibility
 
             WebClient client = new WebClient();
 
-            StrInfo = client.DownloadString("https://www.talravia.example/melribex/suppliers/export.php?IDDOC=" + iddoc);
+            StrInfo = client.DownloadString(UrlSite + "suppliers/export.php?IDDOC=" + iddoc);
 
             if (StrInfo == "OK")
                 bMarcou = true;
@@ -820,7 +820,7 @@ namespace Drarotro.Wordpress.Extensibility
 
             WebClient client = new WebClient();
 
-            StrInfo = client.DownloadString("https://www.talravia.example/melribex/orders/export.php?IDDOC=" + iddoc + "&IDDOCERP=" + iddocerp);
+            StrInfo = client.DownloadString(UrlSite + "orders/export.php?IDDOC=" + iddoc + "&IDDOCERP=" + iddocerp);
 
             if (StrInfo == "OK")
                 bMarcou = true;
@@ -835,7 +835,7 @@ namespace Drarotro.Wordpress.Extensibility
 
             WebClient client = new WebClient();
 
-            string UrlExport = "https://www.talravia.example/melribex/internet/export.php?IDDOC=" + iddoc + "&IDDOCERP=" + iddocerp;
+            string UrlExport = UrlSite + "internet/export.php?IDDOC=" + iddoc + "&IDDOCERP=" + iddocerp;
 
             StrInfo = client.DownloadString(UrlExport);
 
@@ -852,7 +852,7 @@ namespace Drarotro.Wordpress.Extensibility
 
             WebClient client = new WebClient();
 
-            StrInfo = client.DownloadString("https://www.talravia.example/melribex/orders/export_icp.php?IDDOC=" + iddoc + "&IDDOCERP=" + iddocerp);
+            StrInfo = client.DownloadString(UrlSite + "orders/export_icp.php?IDDOC=" + iddoc + "&IDDOCERP=" + iddocerp);
 
             if (StrInfo == "OK")
                 bMarcou = true;
@@ -1055,7 +1055,7 @@ namespace Drarotro.Wordpress.Extensibility
 
             XmlDocument docxml = new XmlDocument();
 
-            docxml.Load("https://www.talravia.example/melribex/orders/export.php");
+            docxml.Load(UrlSite + "orders/export.php");
 
             List<Tuple<string, string, string>> StrEncomendas = new List<Tuple<string, string, string>>();
 
@@ -1215,7 +1215,7 @@ namespace Drarotro.Wordpress.Extensibility
             
             XmlDocument docxml = new XmlDocument();
             
-            docxml.Load("https://www.talravia.example/melribex/internet/export.php");
+            docxml.Load(UrlSite + "internet/export.php");
 
             string StrNumDocOriginal = "";
             string StrDocOrigEnc = "";
@@ -2329,12 +2329,11 @@ namespace Drarotro.Wordpress.Extensibility
                         mail.Attachments.Add(new Attachment(ficheiro));
                 }
 
-                SmtpClient smtp = new SmtpClient("smtp.gmail.com", 587);
-                smtp.Host = "smtp.gmail.com";
-                smtp.Port = 587;
+                SmtpClient smtp = new SmtpClient(Properties.Settings.Default.ServidorSMTP, Properties.Settings.Default.PortaSMTP);
+                smtp.Host = Properties.Settings.Default.ServidorSMTP;
+                smtp.Port = Properties.Settings.Default.PortaSMTP;
                 smtp.EnableSsl = true;
                 smtp.DeliveryMethod = SmtpDeliveryMethod.Network;
-                smtp.UseDefaultCredentials = true;
                 smtp.Credentials = new NetworkCredential("encomendas@mail.example", "<SMTP_PASSWORD>");
                 smtp.Send(mail);
 
@@ -2392,9 +2391,9 @@ namespace Drarotro.Wordpress.Extensibility
                         mail.Attachments.Add(new Attachment(ficheiro));
                 }
 
-                SmtpClient smtp = new SmtpClient("smtp.gmail.com", 587);
-                smtp.Host = "smtp.gmail.com";
-                smtp.Port = 587;
+                SmtpClient smtp = new SmtpClient(Properties.Settings.Default.ServidorSMTP, Properties.Settings.Default.PortaSMTP);
+                smtp.Host = Properties.Settings.Default.ServidorSMTP;
+                smtp.Port = Properties.Settings.Default.PortaSMTP;
                 smtp.DeliveryMethod = SmtpDeliveryMethod.Network;
                 smtp.Credentials = new NetworkCredential("encomendas@mail.example", "<SMTP_PASSWORD>");
                 smtp.EnableSsl = true;
@@ -2457,7 +2456,7 @@ namespace Drarotro.Wordpress.Extensibility
                     {
                         string strErro = "";
 
-                        strErro = Common.UploadFiletoICPFTP("ftp://talravia.example", "ftp-site", "<FTP_SITE_PASSWORD>", FicheiroFinal, @"/" + DocFinal + ".pdf");
+                        strErro = Common.UploadFiletoICPFTP(Properties.Settings.Default.FTPSite, "ftp-site", "<FTP_SITE_PASSWORD>", FicheiroFinal, @"/" + DocFinal + ".pdf");
 
                         if (strErro == "OK")
                         {
@@ -2528,7 +2527,7 @@ namespace Drarotro.Wordpress.Extensibility
             string StrOrigemEncomenda = "";
 
             XmlDocument docxml = new XmlDocument();
-            docxml.Load("https://www.talravia.example/melribex/orders/export_icp.php");
+            docxml.Load(UrlSite + "orders/export_icp.php");
 
             List<int> list = new List<int>();
 
@@ -2720,7 +2719,7 @@ namespace Drarotro.Wordpress.Extensibility
             binding.Security.Mode = BasicHttpSecurityMode.Transport;
 
             // Transport security means the binding only talks to this HTTPS endpoint.
-            var endpoint = new EndpointAddress("https://logistica2.icp.es/WS_I2C/Servicios.svc");
+            var endpoint = new EndpointAddress(Properties.Settings.Default.EnderecoICP);
 
             try
             {
@@ -2806,7 +2805,7 @@ namespace Drarotro.Wordpress.Extensibility
                     {
                         string strErro = "";
 
-                        strErro = Common.UploadFiletoICPFTP("ftp://talravia.example", "ftp-icp", "<FTP_ICP_PASSWORD>", FicheiroFinal, @"/GT/" + DocFinal + ".pdf");
+                        strErro = Common.UploadFiletoICPFTP(Properties.Settings.Default.FTPICP, "ftp-icp", "<FTP_ICP_PASSWORD>", FicheiroFinal, @"/GT/" + DocFinal + ".pdf");
 
                         if (strErro == "OK")
                         {
@@ -2847,14 +2846,14 @@ namespace Drarotro.Wordpress.Extensibility
         {
             // The transaction scope below takes TransactionManager.MaximumTimeout as its timeout,
             // and the machine-wide maximum caps any timeout asked for. This raises that cap to one
-            // hour by writing the private static field "_maximumTimeout" through reflection.
-            // Single throws if no field of that exact name exists in the running .NET Framework.
+            // hour by writing the private static field "_maximumTimeout" ("maxTimeout" under Mono)
+            // through reflection. Single throws if no field of either name exists in the runtime.
             // The write is process-wide, so it also affects every later transaction in this
             // process.
             if (TransactionManager.MaximumTimeout < TimeSpan.FromHours(1))
             {
                 var maximumTimeourField = typeof(TransactionManager).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic)
-                    .Single(item => item.Name == "_maximumTimeout");
+                    .Single(item => item.Name == "_maximumTimeout" || item.Name == "maxTimeout");
 
                 maximumTimeourField.SetValue(null, TimeSpan.FromHours(1));
             }
@@ -2897,7 +2896,7 @@ namespace Drarotro.Wordpress.Extensibility
 
                         using (FluentFTP.FtpClient client = new FtpClient())
                         {
-                            client.Host = "ftp://talravia.example";
+                            client.Host = Properties.Settings.Default.FTPICP;
                             client.Credentials = new NetworkCredential("ftp-icp", "<FTP_ICP_PASSWORD>");
 
                             client.Connect();
@@ -2907,7 +2906,7 @@ namespace Drarotro.Wordpress.Extensibility
                             FtpListItem[] items = client.GetListing("/EF");
                             foreach (FtpListItem f in items)
                             {
-                                if (f.Type == FtpFileSystemObjectType.File)
+                                if (f.Type == FtpObjectType.File)
                                 {
                                     string FicheiroFinal = System.IO.Path.GetTempPath() + f.Name;
 

@@ -1,1 +1,0 @@
-namespace ErpBS100 { public class ErpBS {} }

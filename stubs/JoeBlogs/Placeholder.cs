@@ -1,1 +1,0 @@
-namespace JoeBlogs { public class WordPressWrapper {} }
