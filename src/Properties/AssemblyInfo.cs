@@ -7,3 +7,4 @@ using System.Runtime.InteropServices;
 [assembly: Guid(Drarotro.Wordpress.Extensibility.Guids.Assembly)]
 [assembly: AssemblyVersion("1.0.0.0")]
 [assembly: AssemblyFileVersion("1.0.0.0")]
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Drarotro.Wordpress.Extensibility.Tests")]
