@@ -239,7 +239,6 @@ namespace Drarotro.Wordpress.Extensibility
             this.BtnLimparSync.TabIndex = 11;
             this.BtnLimparSync.Text = "Limpar Todos os dados Sincronizados";
             this.BtnLimparSync.UseVisualStyleBackColor = true;
-            this.BtnLimparSync.Visible = false;
             this.BtnLimparSync.Click += new System.EventHandler(this.BtnLimparSync_Click);
             // 
             // chkLogCompleto

@@ -475,7 +475,7 @@ namespace Drarotro.Wordpress.Extensibility
             {
                 if (pair.file != null)
                 {
-                    ActualizaSyncWordpress("AnexosDocumentosUpdate", pair.file, Produto.sku, pair.name, "", "");
+                    ActualizaSyncWordpress("AnexosDocumentosUpdate", Produto.sku, pair.file, "", pair.name, "");
                 }                
             }
         }

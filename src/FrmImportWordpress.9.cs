@@ -622,8 +622,8 @@ namespace Drarotro.Wordpress.Extensibility
                 if (requestBody.GetType() != typeof(string))
                 {
                     byte[] dadosPedido = Encoding.UTF8.GetBytes(SerializeJSon<T>(requestBody));
-                    Stream requestStream = httpRequest.GetRequestStream();
-                    requestStream.Write(dadosPedido, 0, dadosPedido.Length);
+                    using (Stream requestStream = httpRequest.GetRequestStream())
+                        requestStream.Write(dadosPedido, 0, dadosPedido.Length);
                 }
 
                 httpResponse = httpRequest.GetResponse();

@@ -157,7 +157,6 @@ namespace Drarotro.Wordpress.Extensibility
             // 
             // BtnFornecedoresICP
             // 
-            this.BtnFornecedoresICP.Enabled = false;
             this.BtnFornecedoresICP.Location = new System.Drawing.Point(23, 143);
             this.BtnFornecedoresICP.Name = "BtnFornecedoresICP";
             this.BtnFornecedoresICP.Size = new System.Drawing.Size(184, 33);

@@ -2285,7 +2285,7 @@ namespace Drarotro.Wordpress.Extensibility
 
             try
             {
-                MailMessage mail = new MailMessage();
+                using MailMessage mail = new MailMessage();
                 mail.From = new MailAddress("encomendas@mail.example");
                 // Empty addresses are skipped. The fixed CC address is always added, so the
                 // message always has at least that recipient.
@@ -2362,7 +2362,7 @@ namespace Drarotro.Wordpress.Extensibility
 
             try
             {
-                MailMessage mail = new MailMessage();
+                using MailMessage mail = new MailMessage();
                 mail.From = new MailAddress("encomendas@mail.example");
                 mail.To.Add("armazem@mail.example");
                 mail.CC.Add("gestao@mail.example");

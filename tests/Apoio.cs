@@ -3,7 +3,10 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Web.Script.Serialization;
 using System.Windows.Forms;
 using ErpBS100;
 using Npgsql;
@@ -14,8 +17,8 @@ namespace Drarotro.Wordpress.Extensibility.Tests
     static class Apoio
     {
         public static readonly string Raiz = ProcuraRaiz(AppDomain.CurrentDomain.BaseDirectory);
-        public const string BD = "erp_testes";
-        public const string Ligacao = "Host=127.0.0.1;Username=postgres;Database=" + BD;
+        public static readonly string BD = Environment.GetEnvironmentVariable("ERP_TESTES") ?? "erp_testes";
+        public static readonly string Ligacao = "Host=127.0.0.1;Username=postgres;Database=" + BD;
 
         static string ProcuraRaiz(string pasta) => Directory.Exists(Path.Combine(pasta, "stubs")) ? pasta : ProcuraRaiz(Path.GetDirectoryName(pasta.TrimEnd('/')));
 
@@ -25,6 +28,7 @@ namespace Drarotro.Wordpress.Extensibility.Tests
             Corre("bash", Path.Combine(Raiz, "stubs/Erp/pg.sh") + " " + BD);
             NpgsqlConnection.ClearAllPools();
             if (dados.Length > 0) Sql(dados);
+            Vigia();
             return new ErpBS(Ligacao);
         }
 
@@ -97,15 +101,38 @@ namespace Drarotro.Wordpress.Extensibility.Tests
 
         public static int PassosPorFazer => Passos.Count;
 
+        public static Process Inicia(string programa, string argumentos, int porta)
+        {
+            var p = Process.Start(new ProcessStartInfo(programa, argumentos) { UseShellExecute = false });
+            for (int i = 0; i < 100; i++)
+            {
+                try { new TcpClient("127.0.0.1", porta).Close(); return p; }
+                catch (SocketException) { System.Threading.Thread.Sleep(100); }
+            }
+            throw new Exception(programa + " " + argumentos + " não abriu a porta " + porta);
+        }
+
         static void Acrescenta(Passo passo)
         {
             Passos.Add(passo);
+            Vigia();
+        }
+
+        static void Vigia()
+        {
             if (Relogio != null) return;
             Relogio = new Timer { Interval = 100 };
             Relogio.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible).Reverse().ToList())
                 {
+                    // Uma pergunta que o teste não previu: o utilizador diz que não (ou OK), e fica registada.
+                    if (Passos.Count == 0 && f.GetType().Name == "MessageBoxForm")
+                    {
+                        Mensagens.Add("?" + f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f));
+                        f.Controls.OfType<Button>().First(b => b.Text == "No" || b.Text == "OK").PerformClick();
+                        return;
+                    }
                     if (Passos.Count == 0 || !Passos[0].Aceita(f)) continue;
                     var p = Passos[0];
                     Passos.RemoveAt(0);
@@ -115,12 +142,36 @@ namespace Drarotro.Wordpress.Extensibility.Tests
             };
             Relogio.Start();
         }
+    }
 
-        // Mostra a janela sem a deixar à espera (como o ERP a mostraria) e processa as mensagens pendentes.
-        public static void Espera(Func<bool> ate, int segundos = 30)
+    // A loja (stubs/shop/server.py, porta 8089) e um FTP para as imagens (porta 2121), enquanto o teste corre.
+    sealed class Loja : IDisposable
+    {
+        public const string Url = "http://127.0.0.1:8089/";
+        public readonly string Pasta = Path.Combine(Path.GetTempPath(), "loja-" + Guid.NewGuid().ToString("N"));
+        readonly Process Servidor, Ftp;
+
+        public Loja(string encomendas = "[]")
         {
-            var fim = DateTime.Now.AddSeconds(segundos);
-            while (!ate() && DateTime.Now < fim) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            Directory.CreateDirectory(Path.Combine(Pasta, "ftp"));
+            File.WriteAllText(Path.Combine(Pasta, "encomendas.json"), encomendas);
+            Servidor = Apoio.Inicia("python3", Path.Combine(Apoio.Raiz, "stubs/shop/server.py") + " 8089 --orders " + Pasta + "/encomendas.json --media " + Pasta + "/media", 8089);
+            Ftp = Apoio.Inicia("/usr/bin/python3", "-m pyftpdlib -i 127.0.0.1 -p 2121 -w -d " + Pasta + "/ftp -u loja -P segredo", 2121);
+        }
+
+        // O que a loja tem de um recurso ("products", "product_categories", ...).
+        public List<Dictionary<string, object>> Lista(string recurso)
+        {
+            using (var Cliente = new WebClient { Encoding = System.Text.Encoding.UTF8 })
+            {
+                var Estado = (Dictionary<string, object>)new JavaScriptSerializer().DeserializeObject(Cliente.DownloadString(Url + "_state"));
+                return ((object[])Estado[recurso]).Cast<Dictionary<string, object>>().ToList();
+            }
+        }
+
+        public void Dispose()
+        {
+            foreach (var p in new[] { Servidor, Ftp }) { p.Kill(); p.WaitForExit(); }
         }
     }
 }

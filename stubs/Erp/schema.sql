@@ -50,7 +50,7 @@ CREATE TABLE LinhasContactoEntidades (IdContacto uuid, TipoEntidade text, Entida
 CREATE TABLE MoradasAlternativas (TipoEntidade text, Entidade text, MoradaAlternativa text, Morada text, Localidade text, Cp text,
   CpLocalidade text, CodigoLocal text, CDU_EmailLoja text);
 CREATE TABLE Armazens (Armazem text PRIMARY KEY, Descricao text, Morada text, Localidade text, Cp text, CpLocalidade text, Pais text);
-CREATE TABLE Anexos (Id uuid PRIMARY KEY DEFAULT newid(), Tabela int, Chave text, Tipo text, FicheiroOrig text, Descricao text);
+CREATE TABLE Anexos (Id uuid PRIMARY KEY DEFAULT newid(), Tabela int, Chave text, Tipo text, FicheiroOrig text, Descricao text, Web smallint DEFAULT 0);
 CREATE TABLE CondPag (CondPag text PRIMARY KEY, Descricao text);
 CREATE TABLE StdCamposVar (Tabela text, Campo text, Descricao text, Query text, Texto text, Visivel smallint, Ordem int,
   ValorDefeito text, ExportarTTE smallint);

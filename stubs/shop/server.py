@@ -8,7 +8,7 @@ Orders are only what the person running it puts in (--orders FILE, or POST wc-ap
   env: SHOP_PORT (8089), SHOP_KEY/SHOP_SECRET (ck_test/cs_test), SHOP_USER/SHOP_PASSWORD (admin/admin)
   GET /_state answers the whole store as JSON.
 """
-import argparse, base64, hashlib, hmac, json, mimetypes, os, re, tempfile, threading, xmlrpc.client
+import argparse, base64, hashlib, hmac, json, mimetypes, os, tempfile, threading, xmlrpc.client
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from urllib.parse import parse_qsl, quote, unquote, urlsplit
 
@@ -22,9 +22,9 @@ RESOURCES = {
     'customers': ('customer', 'customers', 'id'),
     'orders': ('order', 'orders', 'id'),
 }
-store = {'next_id': 1, 'media': [], 'tax_classes': [{'slug': 'standard', 'name': 'Standard'}]}
-for _one, _many, _key in RESOURCES.values():
-    store.setdefault(_many, [])
+# The whole shop; GET /_state and --state FILE show exactly this.
+store = {'next_id': 1, 'products': [], 'product_categories': [], 'product_tags': [], 'taxes': [],
+         'tax_classes': [{'slug': 'standard', 'name': 'Standard'}], 'customers': [], 'orders': [], 'media': []}
 lock = threading.Lock()
 nonces = set()
 
