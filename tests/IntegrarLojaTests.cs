@@ -31,7 +31,7 @@ INSERT INTO Parametros VALUES ('ClienteVD','VD'),('ArmazemSugestao','A01'),('Iva
 
         static string Log(FrmImportWordpress J) => Apoio.Campo<TextBox>(J, "TxtLog").Text;
 
-        static string IdERP(string Tabela, string Chave, string Codigo) => (string)Apoio.Valor("SELECT CDU_IDWordpress FROM " + Tabela + " WHERE " + Chave + "='" + Codigo + "'");
+        static string IdERP(string Tabela, string Chave, string Codigo) => Apoio.Valor("SELECT CDU_IDWordpress FROM " + Tabela + " WHERE " + Chave + "='" + Codigo + "'") as string;
 
         static string Anexo(string Id, string Extensao)
         {
@@ -217,6 +217,45 @@ INSERT INTO ArtigoMoeda (Artigo, Moeda, PVP1) SELECT Artigo, 'EUR', 5 FROM Artig
                 Assert.Matches("^[A-Z0-9]{8}$", (string)Cliente["password"]);
                 Assert.Contains("Cliente - C2 - Cliente sem Email definido", Log(J));
                 Assert.Equal(new[] { "C1|Ana Silva|Rua A   Porto 4000-001 " }, Apoio.Grelha(J, "LstClientes"));
+                J.Close();
+            }
+        }
+
+        [Fact]
+        public void Artigos_ComIdiomasEUmaSoTabelaDePrecos()
+        {
+            using (var Loja = new Loja())
+            {
+                ErpBS Motor = JanelaLojaTests.BaseComLoja();
+                Apoio.Sql(@"UPDATE TDU_ConfigWordpress SET CDU_UtilizaIdiomas=1, CDU_TabelaPVP='PVP3', CDU_TabelaPVPPromocao='PVP3';
+UPDATE Familias SET CDU_IDWordpress='901'; UPDATE SubFamilias SET CDU_IDWordpress='902'; UPDATE Marcas SET CDU_IDWordpress='903'; UPDATE Artigo SET CDU_ExportaWordpress=1 WHERE Artigo='A1';
+INSERT INTO ArtigoIdioma VALUES ('A1','PT','Martelo','Cabo de madeira','Martelo de carpinteiro'),('A1','EN','Hammer','Wooden handle','Carpenter hammer');");
+                var J = Janela(Motor, "ChkArtigos");
+                Apoio.Clica(J, "BtnIntegrar");
+
+                var A1 = Loja.Lista("products").Single();
+                Assert.Contains("[:pt]Martelo", (string)A1["title"]);
+                Assert.Contains("[:en]Hammer", (string)A1["title"]);
+                Assert.Contains("[:en]Wooden handle", (string)A1["short_description"]);
+                Assert.Contains("[:pt]Martelo de carpinteiro", (string)A1["description"]);
+                Assert.Equal("9|9|", A1["regular_price"] + "|" + A1["price"] + "|" + (A1.ContainsKey("sale_price") ? A1["sale_price"] : ""));
+                J.Close();
+            }
+        }
+
+        [Fact]
+        public void AssinaturaErrada_ALojaRecusaENadaFicaLigadoNoERP()
+        {
+            using (var Loja = new Loja())
+            {
+                ErpBS Motor = JanelaLojaTests.BaseComLoja();
+                Apoio.Sql("UPDATE TDU_ConfigWordpress SET CDU_WooCommerceSecret='cs_errado'; UPDATE Marcas SET CDU_ExportaWordpress=1;");
+                var J = Janela(Motor, "ChkMarcas");
+                Apoio.Clica(J, "BtnIntegrar");
+
+                Assert.Empty(Loja.Lista("product_tags"));
+                Assert.Contains("Invalid signature - provided signature does not match.", Log(J));
+                Assert.Null(IdERP("Marcas", "Marca", "M1"));
                 J.Close();
             }
         }
