@@ -143,20 +143,6 @@ namespace Drarotro.Wordpress.Extensibility.Globals
         public class Tax_Class_List : List<Tax_Class> { }
 
         [DataContract]
-        public class BillingAddress
-        {
-            [DataMember(EmitDefaultValue = false)] public string first_name;
-            [DataMember(EmitDefaultValue = false)] public string last_name;
-            [DataMember(EmitDefaultValue = false)] public string address_1;
-            [DataMember(EmitDefaultValue = false)] public string address_2;
-            [DataMember(EmitDefaultValue = false)] public string city;
-            [DataMember(EmitDefaultValue = false)] public string postcode;
-            [DataMember(EmitDefaultValue = false)] public string country;
-            [DataMember(EmitDefaultValue = false)] public string email;
-            [DataMember(EmitDefaultValue = false)] public string phone;
-        }
-
-        [DataContract]
         public class ShippingAddress
         {
             [DataMember(EmitDefaultValue = false)] public string first_name;
@@ -166,6 +152,13 @@ namespace Drarotro.Wordpress.Extensibility.Globals
             [DataMember(EmitDefaultValue = false)] public string city;
             [DataMember(EmitDefaultValue = false)] public string postcode;
             [DataMember(EmitDefaultValue = false)] public string country;
+        }
+
+        [DataContract]
+        public class BillingAddress : ShippingAddress
+        {
+            [DataMember(EmitDefaultValue = false)] public string email;
+            [DataMember(EmitDefaultValue = false)] public string phone;
         }
 
         [DataContract]
@@ -184,7 +177,6 @@ namespace Drarotro.Wordpress.Extensibility.Globals
         [DataContract]
         public class PaymentDetails
         {
-            [DataMember(EmitDefaultValue = false)] public string method_id;
             [DataMember(EmitDefaultValue = false)] public string method_title;
         }
 
@@ -224,12 +216,11 @@ namespace Drarotro.Wordpress.Extensibility
     using System.Runtime.Serialization;
 
     /// <summary>
-    /// Um erro devolvido pela loja: {"code":"...","message":"..."}.
+    /// Um erro devolvido pela loja: {"code":"...","message":"..."}; só a mensagem é lida.
     /// </summary>
     [DataContract]
     public class ErrorMessage
     {
-        [DataMember] public string code;
         [DataMember] public string message;
     }
 }

@@ -12,7 +12,7 @@ export INTRANET_DADOS=$intranet/dados TMPDIR=$intranet/tmp
 mkdir -p "$TMPDIR"
 trap 'bash stubs/intranet/start.sh stop "$INTRANET_DADOS"; cp -f "$TMPDIR"/Drarotro.Wordpress.log /tmp/ 2>/dev/null; rm -rf "$intranet"' EXIT
 bash stubs/intranet/certs.sh && bash stubs/intranet/start.sh "$INTRANET_DADOS" || { echo "0 passed, 1 failed"; exit 1; }
-runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+runner=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 saida=$(mktemp)
 xvfb-run -a mono "$runner" tests/bin/Debug/net48/Drarotro.Wordpress.Extensibility.Tests.dll -noshadow -parallel none "$@" 2>&1 | tee "$saida"
 linha=$(grep -E "Total: [0-9]+" "$saida" | tail -1)
