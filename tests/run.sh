@@ -10,7 +10,7 @@ dotnet build tests/Drarotro.Wordpress.Extensibility.Tests.csproj -v q -nologo ||
 intranet=$(mktemp -d)
 export INTRANET_DADOS=$intranet/dados TMPDIR=$intranet/tmp
 mkdir -p "$TMPDIR"
-trap 'bash stubs/intranet/start.sh stop "$INTRANET_DADOS"; cp -f "$TMPDIR"/Drarotro.Wordpress.log /tmp/ 2>/dev/null; rm -rf "$intranet"' EXIT
+trap 'bash stubs/intranet/start.sh stop "$INTRANET_DADOS"; rm -rf "$intranet"' EXIT
 bash stubs/intranet/certs.sh && bash stubs/intranet/start.sh "$INTRANET_DADOS" || { echo "0 passed, 1 failed"; exit 1; }
 runner=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 saida=$(mktemp)
