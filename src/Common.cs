@@ -155,7 +155,9 @@ namespace Drarotro.Wordpress.Extensibility
                 {
                     fileStreamIn.Close(); fileStreamIn.Dispose();
                 }
-                if (ftpStream != null) { ftpStream.Close(); ftpStream.Dispose(); }
+                // Closing the stream finishes the transfer, so a refusal or a lost connection shows here.
+                try { if (ftpStream != null) { ftpStream.Close(); ftpStream.Dispose(); } }
+                catch (Exception e) { resultado = "Erro ao enviar Vendas - " + e.Message; }
             }
             return resultado;
         }

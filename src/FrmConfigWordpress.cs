@@ -151,7 +151,8 @@ namespace Drarotro.Wordpress.Extensibility
         {
             StdBE100.StdBEExecSql Campos = new StdBE100.StdBEExecSql();
 
-            // The true flag marks CDU_ID as the key field of the statement.
+            // The true flag marks CDU_ID as the key field of the statement; a loaded key updates that
+            // row, an empty one inserts a new row.
             Campos.AddCampo("CDU_ID", LblCDU_ID.Text, true);
             Campos.AddCampo("CDU_SiteURL", TxtSiteURL.Text);
             Campos.AddCampo("CDU_WooCommerceKey", TxtWooCommerceKey.Text);
@@ -176,7 +177,7 @@ namespace Drarotro.Wordpress.Extensibility
             }
 
             Campos.Tabela = "TDU_ConfigWordpress";
-            Campos.tpQuery = StdBETipos.EnumTpQuery.tpInsert;
+            Campos.tpQuery = LblCDU_ID.Text.Length > 0 ? StdBETipos.EnumTpQuery.tpUpdate : StdBETipos.EnumTpQuery.tpInsert;
 
             Plataforma.ExecSql.Executa(Campos);
             

@@ -66,6 +66,7 @@ namespace Drarotro.Wordpress.Extensibility
                 // The call is modal, so DaDadosWordPress below sees whatever the setup form saved.
                 // If the user cancels, loading still goes ahead with the current table contents.
                 frmConfigWordpress.ShowDialog();
+                frmConfigWordpress.Dispose();
             }
             DaDadosWordPress();
             CarregaLista("Artigos");

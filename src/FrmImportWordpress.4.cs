@@ -40,9 +40,9 @@ namespace Drarotro.Wordpress.Extensibility
                     sql += " LEFT JOIN Marcas WITH (NOLOCK) ON Artigo.Marca=Marcas.Marca";
                     sql += " LEFT JOIN Familias WITH (NOLOCK) ON Artigo.Familia=Familias.Familia";
                     sql += " LEFT JOIN SubFamilias WITH (NOLOCK) ON Artigo.Familia=SubFamilias.Familia AND Artigo.SubFamilia=SubFamilias.SubFamilia";
-                    // ArtigoMoeda is joined only on Artigo, so a product with several ArtigoMoeda
-                    // rows appears once per row in the grid.
-                    sql += " LEFT JOIN ArtigoMoeda WITH (NOLOCK) ON ArtigoMoeda.Artigo=Artigo.Artigo ";
+                    // Only the base currency and base unit price row is joined, the one the sync
+                    // sends, so each product appears once in the grid.
+                    sql += " LEFT JOIN ArtigoMoeda WITH (NOLOCK) ON ArtigoMoeda.Artigo=Artigo.Artigo AND ArtigoMoeda.Unidade=Artigo.UnidadeBase AND ArtigoMoeda.Moeda='" + Motor.Contexto.MoedaBase.Replace("'", "''") + "' ";
                     // Only records with a CDU_IDWordpress other than null or '0' are listed; null
                     // is mapped to '0' so both count as not linked.
                     sql += " Where isnull(Artigo.CDU_IDWordpress,'0')<>'0'";

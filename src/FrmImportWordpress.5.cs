@@ -1,5 +1,6 @@
 using ErpBS100;
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
@@ -269,14 +270,14 @@ namespace Drarotro.Wordpress.Extensibility
         }
 
         /// <summary>
-        /// Deletes each product listed in a single GET response.
+        /// Deletes each product listed in a single GET response, asked with no page limit.
         /// </summary>
         private void ClearWoocommerceProducts()
         {
             string JsonCategories = "";
             string Retorno = "";
 
-            JsonCategories = SendHttpClientRequest<string>(clsDadosWordpress.wordpress_API + "products", RequestMethod.GET, string.Empty);
+            JsonCategories = SendHttpClientRequest<string>(clsDadosWordpress.wordpress_API + "products", RequestMethod.GET, string.Empty, new Dictionary<string, string> { { "filter[limit]", "-1" } });
             JsonCategories = JsonCategories.Substring(JsonCategories.IndexOf(":") + 1, JsonCategories.Length - JsonCategories.IndexOf(":") - 2);
             ProductList ListaProducts = DeserializeJSon<ProductList>(JsonCategories);
 
@@ -476,10 +477,9 @@ namespace Drarotro.Wordpress.Extensibility
             {
                 SubFamilia = Motor.Base.Familias.EditaSubFamilia((objListaFamilias.Valor(0).ToString()), Familia);
 
-                // The parent family's shop id is read from the Familias row and must fit in a
-                // 16-bit integer. A value above 32767 or a non-numeric one throws and ends the
-                // loop.
-                IntegrateSubFamily(SubFamilia, Convert.ToInt16(objListaFamilias.Valor(1).ToString()), Familia, ref Erros);
+                // The parent family's shop id is read from the Familias row; a family with no id
+                // stored yet gives 0.
+                IntegrateSubFamily(SubFamilia, Utils.FInt(objListaFamilias.Valor(1).ToString()), Familia, ref Erros);
 
                 objListaFamilias.Seguinte();
             }

@@ -105,18 +105,21 @@ namespace Drarotro.Wordpress.Extensibility
 
                 artBE = Motor.Base.Artigos.Edita(objListaAjuste.Valor("Artigo").ToString());
 
+                // A part the item does not have (empty code) is not asked for nor integrated.
+                bool SemFamilia = string.IsNullOrEmpty(artBE.Familia), SemSubFamilia = string.IsNullOrEmpty(artBE.SubFamilia), SemMarca = string.IsNullOrEmpty(artBE.Marca);
+
                 //Verifica se os campos estao integrados com o Wordpress, caso não, dá a oportunidade de os integrar no momento
-                if (!(v_IDWPFAMILIES != 0 && v_IDWPSUBFAMILIES != 0 && v_IDWPMARCAS != 0))
+                if (!((v_IDWPFAMILIES != 0 || SemFamilia) && (v_IDWPSUBFAMILIES != 0 || SemSubFamilia) && (v_IDWPMARCAS != 0 || SemMarca)))
                 {
                     // Lists only the missing parts for the prompt, e.g. "'Família','Marca'" when
                     // the family and the brand both lack an id.
                     string dadosIntegrar = "";
-                    if (v_IDWPFAMILIES == 0)
+                    if (v_IDWPFAMILIES == 0 && !SemFamilia)
                         dadosIntegrar += "'Família',";
-                    if (v_IDWPSUBFAMILIES == 0)
+                    if (v_IDWPSUBFAMILIES == 0 && !SemSubFamilia)
                         dadosIntegrar += "'SubFamília',";
 
-                    if (v_IDWPMARCAS == 0)
+                    if (v_IDWPMARCAS == 0 && !SemMarca)
                         dadosIntegrar += "'Marca'";
 
                     // If the user answers No, the item is still sent below with the missing ids
@@ -124,7 +127,7 @@ namespace Drarotro.Wordpress.Extensibility
                     if (MessageBox.Show("Os dados de " + dadosIntegrar + " do artigo '" + objListaAjuste.Valor("Artigo").ToString() + "' não estão integrados no Site." + Environment.NewLine + "Pretende proceder à sua integração?", "Ativar Elementos Relacionados", MessageBoxButtons.YesNo) == DialogResult.Yes)
                     {
                         Query = "";
-                        if (v_IDWPFAMILIES == 0)
+                        if (v_IDWPFAMILIES == 0 && !SemFamilia)
                         {
                             BasBEFamilia FamilBE = new BasBEFamilia();
                             FamilBE = Motor.Base.Familias.Edita(artBE.Familia);
@@ -149,7 +152,7 @@ namespace Drarotro.Wordpress.Extensibility
                             FamilBE = null;
                         }
 
-                        if (v_IDWPSUBFAMILIES == 0)
+                        if (v_IDWPSUBFAMILIES == 0 && !SemSubFamilia)
                         {
                             BasBESubFamilia SubFamilBE = new BasBESubFamilia();
                             SubFamilBE = Motor.Base.Familias.EditaSubFamilia(artBE.SubFamilia, artBE.Familia);
@@ -170,7 +173,7 @@ namespace Drarotro.Wordpress.Extensibility
                             SubFamilBE = null;
                         }
 
-                        if (v_IDWPMARCAS == 0)
+                        if (v_IDWPMARCAS == 0 && !SemMarca)
                         {
                             BasBEMarca MarcaBE = new BasBEMarca();
                             MarcaBE = Motor.Base.Marcas.Edita(artBE.Marca);

@@ -314,6 +314,10 @@ namespace Drarotro.Wordpress.Extensibility
                     {
                         ActualizaIDsImagensProduto(ref wooProduct);
                     }
+                    if (wooProduct.downloads.Count > 0)
+                    {
+                        ActualizaIDsDocumentosProduto(ref wooProduct);
+                    }
 
                     // Stores the id assigned by the shop so the next run takes the update path.
                     ActualizaSyncWordpress("Artigo", ProdutoWooCommerce.sku, wooProduct.id.ToString(), "", "", "");
@@ -413,7 +417,9 @@ namespace Drarotro.Wordpress.Extensibility
                         DaLog("Classe de Iva Sincronizada - " + Taxa.IVA);
                     }
                 }
-                catch (Exception) { }
+                // A class that could not be created is logged by the outer catch, and no rate is
+                // sent without it.
+                catch (Exception) { throw; }
 
                 Tax ProdutoWooiva = new Tax();
                 ProdutoWooiva.@class = CDU_IDWordpressClass;
@@ -458,7 +464,7 @@ namespace Drarotro.Wordpress.Extensibility
             }
             catch (Exception Ex)
             {
-                // Only reached for errors raised outside the two inner blocks.
+                // Reached for errors creating the class and for errors outside the two inner blocks.
                 DaLog("Ocorreu um Erro - IVAClasse - " + Taxa.IVA + " - " + TrataErro(Ex.ToString()));
             }
 

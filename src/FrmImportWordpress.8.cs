@@ -83,8 +83,10 @@ namespace Drarotro.Wordpress.Extensibility
                         // 57 with "Manual.pdf" is read from <data path>\ANEXOS\57.pdf.
                         StrFicheiro = Motor.DSO.Plat.RegistryDrarotro.DaPercursoDadosEx("GCP", "Default") + @"\ANEXOS\" + StrID + StrExtensao;
                         // Collapses the doubled separator left when the data path ends with a
-                        // backslash. This would also collapse the leading pair of a UNC path.
-                        StrFicheiro = StrFicheiro.Replace(@"\\", @"\");
+                        // backslash, only when the path does not start with one, so a UNC prefix
+                        // like \\server keeps its leading pair.
+                        if (StrFicheiro.Substring(0, 1) != @"\")
+                            StrFicheiro = StrFicheiro.Replace(@"\\", @"\");
 
                         if (chkLogCompleto.Checked) DaLog("Ficheiro a Sincronizar: " + StrFicheiro);
                         if (File.Exists(StrFicheiro))
@@ -244,18 +246,21 @@ namespace Drarotro.Wordpress.Extensibility
                             }
 
                             if (chkLogCompleto.Checked) DaLog("Inicio da importação da Imagem: " + StrCaminho);
-                            // An upload failure does not throw here: UploadFiletoFTP returns "",
-                            // and the image is still added with an empty src.
+                            // An upload failure does not throw here: UploadFiletoFTP logs it and
+                            // returns "", and the image is left out.
                             string FileLocation = UploadFiletoFTP(StrCaminho, StrNomeficheiro);
 
-                            if (chkLogCompleto.Checked) DaLog("Importado com sucesso: " + StrCaminho);
+                            if (FileLocation.Length > 0)
+                            {
+                                if (chkLogCompleto.Checked) DaLog("Importado com sucesso: " + StrCaminho);
 
-                            clsImagem.src = FileLocation;
-                            clsImagem.title = rs.Valor(2).ToString();
-                            clsImagem.alt = StrNomeficheiro;
-                            clsImagem.position = IndexImagem;
+                                clsImagem.src = FileLocation;
+                                clsImagem.title = rs.Valor(2).ToString();
+                                clsImagem.alt = StrNomeficheiro;
+                                clsImagem.position = IndexImagem;
 
-                            clsListaImagens.Add(clsImagem);
+                                clsListaImagens.Add(clsImagem);
+                            }
                         }
                         else
                         {
@@ -313,11 +318,11 @@ namespace Drarotro.Wordpress.Extensibility
                 // The whole file is read into memory and its size is declared before the request
                 // stream opens.
                 reqFTP.ContentLength = b.Length;
-                Stream s = reqFTP.GetRequestStream();
-                s.Write(b, 0, b.Length);
-                // Closing the request stream sends the data. The server response is never fetched,
-                // so a refusal that only shows in the reply is not caught here.
-                s.Close();
+                using (Stream s = reqFTP.GetRequestStream())
+                    s.Write(b, 0, b.Length);
+                // Closing the request stream sends the data; the server's final reply is then read,
+                // so a refusal that only shows there is caught here.
+                reqFTP.GetResponse().Close();
 
                 result = clsDadosWordpress.FTPWebSite + DesinationFile;
 			}

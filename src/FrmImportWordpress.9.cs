@@ -199,8 +199,9 @@ namespace Drarotro.Wordpress.Extensibility
                 }
             }
 
-            // A new password is generated on every call and is also sent when updating.
-            objCustomer.password = GeneratePassword();
+            // A new password is generated only for a client not yet on the site; an update keeps
+            // the site's password.
+            if (CDU_WordPressId.Length == 0 || CDU_WordPressId == "0") objCustomer.password = GeneratePassword();
             address.address_1 = Cliente.Morada;
             address.address_2 = Cliente.Morada2;
             address.city = Cliente.Localidade;
@@ -230,8 +231,12 @@ namespace Drarotro.Wordpress.Extensibility
                     {
                         //O CAMPO ESTÁ PREENCHIDO, ENTÃO FAZ O UPDATE - SE NÃO EXISTIR NO WORDPRESS, VAI DAR ERRO
                         jsonResult = SendHttpClientRequest<Customer>(clsDadosWordpress.wordpress_API + "customers/" + CDU_WordPressId.ToString(), RequestMethod.POST, objCustomer);
-                        ActualizaSyncWordpress("Clientes", objCustomer.username, CDU_WordPressId, "", "", "");
-                        DaLog("Cliente Atualizado - " + objCustomer.username);
+                        // A failed request returns null and has already been logged.
+                        if (jsonResult != null)
+                        {
+                            ActualizaSyncWordpress("Clientes", objCustomer.username, CDU_WordPressId, "", "", "");
+                            DaLog("Cliente Atualizado - " + objCustomer.username);
+                        }
                     }
                     else
                     {
@@ -270,7 +275,7 @@ namespace Drarotro.Wordpress.Extensibility
 
             try
             {
-                jsonResult = SendHttpClientRequest<string>(clsDadosWordpress.wordpress_API + "orders", RequestMethod.GET, string.Empty);
+                jsonResult = SendHttpClientRequest<string>(clsDadosWordpress.wordpress_API + "orders", RequestMethod.GET, string.Empty, new Dictionary<string, string> { { "filter[limit]", "-1" } });
                 // Same unwrapping as for customers. {"orders":[...]} becomes [...] before it is
                 // read as an OrderList.
                 jsonResult = jsonResult.Substring(jsonResult.IndexOf(':') + 1, jsonResult.Length - jsonResult.IndexOf(':') - 2);
@@ -628,15 +633,15 @@ namespace Drarotro.Wordpress.Extensibility
 
                 httpResponse = httpRequest.GetResponse();
                 // The charset is the text after '=' in the content type. For example,
-                // "application/json; charset=UTF-8" gives "UTF-8".
-                return GetStreamContent(httpResponse.GetResponseStream(), httpResponse.ContentType.Split('=')[1]);
+                // "application/json; charset=UTF-8" gives "UTF-8"; with no charset, UTF-8 is used.
+                return GetStreamContent(httpResponse.GetResponseStream(), httpResponse.ContentType.Split('=').ElementAtOrDefault(1) ?? "UTF-8");
             }
             catch (WebException e)
             {
                 if (httpRequest != null && httpRequest.HaveResponse)
                 {
                     if (e.Response != null)
-                        DaLog("Erro ao recolher info do site - " + GetStreamContent(e.Response.GetResponseStream(), e.Response.ContentType.Split('=')[1]));
+                        DaLog("Erro ao recolher info do site - " + GetStreamContent(e.Response.GetResponseStream(), e.Response.ContentType.Split('=').ElementAtOrDefault(1) ?? "UTF-8"));
                     else
                         DaLog("Erro ao recolher info do site - " + e.Message.ToString());
                 }
@@ -650,8 +655,9 @@ namespace Drarotro.Wordpress.Extensibility
             }
             catch (Exception e)
             {
-                // Any other error returns its message in place of the response body.
-                return e.Message;
+                // Any other error is logged the same way and null is returned.
+                DaLog("Erro ao recolher info do site - " + e.Message.ToString());
+                return null;
             }
         }
 

@@ -361,7 +361,7 @@ namespace Drarotro.Wordpress.Extensibility
         {
             MudaEstadoBotoes(false);
 
-            if (string.IsNullOrEmpty(cmbDocCredito.SelectedItem?.ToString()) || string.IsNullOrEmpty(cmbDocFatura.SelectedItem?.ToString()))
+            if (string.IsNullOrEmpty((cmbDocCredito.SelectedItem as ItemComboBox)?.Value) || string.IsNullOrEmpty((cmbDocFatura.SelectedItem as ItemComboBox)?.Value))
             {
                 MessageBox.Show("Deve seleccionar um documento de Fatura e de Nota de Crédito a ser gerado");
             }
@@ -586,6 +586,7 @@ namespace Drarotro.Wordpress.Extensibility
                     else
                     {
                         objDoc.Tipodoc = (string)DocSel.Value;
+                        SerieDefeitoFac = "";
 
                         //Buscar Serie Documento Defeito
                         try
@@ -637,13 +638,13 @@ namespace Drarotro.Wordpress.Extensibility
 
                     // Tenta encontrar o armazem de acordo com o código, descrição, morada
                     string codigoarmazem = "";
-                    // The lookup tries the code first and then the description.
+                    // The lookup tries the code first and then the description; no match gives "ERM".
                     codigoarmazem = DaArmazemDocumentos(strNomeCentro, true, false);//codigo
-                    if (codigoarmazem == "")
+                    if (codigoarmazem == "ERM")
                         codigoarmazem = DaArmazemDocumentos(strNomeCentro, false, true);//descrição
 
                     // Se o armazem ainda não foi encontrado, associa o armazem de acordo com o fornecedor
-                    if (codigoarmazem == "")
+                    if (codigoarmazem == "ERM")
                     {
                         // Supplier-specific text is stripped from the centre name before the
                         // address-field search. For example, a name in parentheses loses its
@@ -985,7 +986,8 @@ namespace Drarotro.Wordpress.Extensibility
             connectionString = Plataforma.BaseDados.DaConnectionStringNETEx(Motor.DSO.Plat.BaseDados.DaNomeBDdaEmpresa(Motor.Contexto.CodEmp), "DEFAULT", "");
 
             DataSet dados = new DataSet();
-            using (SqlCommand command = new SqlCommand(sqlCommand, new SqlConnection(connectionString)))
+            using (SqlConnection connection = new SqlConnection(connectionString))
+            using (SqlCommand command = new SqlCommand(sqlCommand, connection))
             {
                 command.Connection.Open();
                 DataTable datatable = new DataTable();
@@ -1004,7 +1006,7 @@ namespace Drarotro.Wordpress.Extensibility
         {
             MudaEstadoBotoes(false);
 
-            if (string.IsNullOrEmpty(cmbDocInterno.SelectedItem?.ToString()) || string.IsNullOrEmpty(cmbDocTransf.SelectedItem?.ToString()) || string.IsNullOrEmpty(cmbDocCompra.SelectedItem?.ToString()))
+            if (string.IsNullOrEmpty((cmbDocInterno.SelectedItem as ItemComboBox)?.Value) || string.IsNullOrEmpty((cmbDocTransf.SelectedItem as ItemComboBox)?.Value) || string.IsNullOrEmpty((cmbDocCompra.SelectedItem as ItemComboBox)?.Value))
             {
                 MessageBox.Show("Deve seleccionar os documentos a serem utilizados");
             }
@@ -1183,7 +1185,7 @@ namespace Drarotro.Wordpress.Extensibility
         {
             MudaEstadoBotoes(false);
 
-            if (string.IsNullOrEmpty(cmbDocVenda.SelectedItem?.ToString()) && string.IsNullOrEmpty(cmbDocVendaGuia.SelectedItem?.ToString()))
+            if (string.IsNullOrEmpty((cmbDocVenda.SelectedItem as ItemComboBox)?.Value) && string.IsNullOrEmpty((cmbDocVendaGuia.SelectedItem as ItemComboBox)?.Value))
             {
                 MessageBox.Show("Deve seleccionar o documento a ser utilizado");
             }
@@ -1466,6 +1468,8 @@ namespace Drarotro.Wordpress.Extensibility
                     {
                         DaLog("Ocorreu um erro no envio do email da encomenda Operador Logístico ICP, do documento " + DocFinal);
                     }
+
+                    scope.Complete();
                 }
             }
             catch (Exception E)
@@ -2157,6 +2161,8 @@ namespace Drarotro.Wordpress.Extensibility
                     Motor.Vendas.Documentos.AnulaDocumentoID(objDoc.ID);
 
                     DaLog("Ocorreu um erro no envio do ficheiro da Encomenda da Internet nº: " + DocNum + ". O documento " + DocFinal + " foi anulado");
+                    // The annulled document is not announced by e-mail.
+                    return strDocOrigEnc;
 
                 }
 
@@ -2329,7 +2335,7 @@ namespace Drarotro.Wordpress.Extensibility
                         mail.Attachments.Add(new Attachment(ficheiro));
                 }
 
-                SmtpClient smtp = new SmtpClient(Properties.Settings.Default.ServidorSMTP, Properties.Settings.Default.PortaSMTP);
+                using SmtpClient smtp = new SmtpClient(Properties.Settings.Default.ServidorSMTP, Properties.Settings.Default.PortaSMTP);
                 smtp.Host = Properties.Settings.Default.ServidorSMTP;
                 smtp.Port = Properties.Settings.Default.PortaSMTP;
                 smtp.EnableSsl = true;
@@ -2391,7 +2397,7 @@ namespace Drarotro.Wordpress.Extensibility
                         mail.Attachments.Add(new Attachment(ficheiro));
                 }
 
-                SmtpClient smtp = new SmtpClient(Properties.Settings.Default.ServidorSMTP, Properties.Settings.Default.PortaSMTP);
+                using SmtpClient smtp = new SmtpClient(Properties.Settings.Default.ServidorSMTP, Properties.Settings.Default.PortaSMTP);
                 smtp.Host = Properties.Settings.Default.ServidorSMTP;
                 smtp.Port = Properties.Settings.Default.PortaSMTP;
                 smtp.DeliveryMethod = SmtpDeliveryMethod.Network;
@@ -2486,7 +2492,7 @@ namespace Drarotro.Wordpress.Extensibility
         {
             MudaEstadoBotoes(false);
 
-            if (string.IsNullOrEmpty(cmbDocTransf.SelectedItem?.ToString()))
+            if (string.IsNullOrEmpty((cmbDocTransf.SelectedItem as ItemComboBox)?.Value))
             {
                 MessageBox.Show("Deve seleccionar um documento de transferência a ser gerado");
             }
@@ -2567,7 +2573,7 @@ namespace Drarotro.Wordpress.Extensibility
                     // Buscar Serie Documento Defeito
                     try
                     {
-                        strSerieDefeito = Motor.Base.Series.DaSerieDefeito("T", objDoc.Tipodoc, Utils.FData(DateTime.Now));
+                        strSerieDefeito = Motor.Base.Series.DaSerieDefeito("S", objDoc.Tipodoc, Utils.FData(DateTime.Now));
                     }
                     catch
                     { }
@@ -2575,7 +2581,7 @@ namespace Drarotro.Wordpress.Extensibility
                     {
                         try
                         {
-                            strSerieDefeito = Motor.Base.Series.DaSerieDefeito("T", objDoc.Tipodoc, null);
+                            strSerieDefeito = Motor.Base.Series.DaSerieDefeito("S", objDoc.Tipodoc, null);
                         }
                         catch
                         { }
@@ -2691,6 +2697,7 @@ namespace Drarotro.Wordpress.Extensibility
                         if (Q == false)
                             DaLog("Ocorreu um erro ao marcar o documento (com o id: '" + StrOrigem + "') como exportado na intranet");
 
+                        scope.Complete();
                     }
                 }
                 catch (Exception E)
@@ -2820,6 +2827,7 @@ namespace Drarotro.Wordpress.Extensibility
                 var client = new ServiciosClient(binding, endpoint);
 
                 Respuesta Resp = client.GrabarPedido(Enc_ICP);
+                client.Close();
                 
                 // Result code 0 means accepted, and the request id is returned. Any other code is
                 // raised with the service's message, logged by the catch below, and the method
@@ -2883,7 +2891,7 @@ namespace Drarotro.Wordpress.Extensibility
         {
             MudaEstadoBotoes(false);
 
-            if (string.IsNullOrEmpty( cmbDocFatura.SelectedItem?.ToString()))
+            if (string.IsNullOrEmpty((cmbDocFatura.SelectedItem as ItemComboBox)?.Value))
             {
                 MessageBox.Show("Deve seleccionar um documento de Fatura a ser gerado");
             }
@@ -2918,7 +2926,7 @@ namespace Drarotro.Wordpress.Extensibility
                         }
 
                     }
-                    catch (WebException webex)
+                    catch (Exception webex)
                     {
                         MessageBox.Show(webex.ToString());
                     }

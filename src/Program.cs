@@ -51,7 +51,8 @@ namespace Drarotro.Wordpress.Extensibility
             }
             catch (Exception Ex)
             {
-                DaLog("Ocorreu um Erro - Marca - " + Dados.name + " - " + TrataErro(Ex.ToString()));
+                Erros = TrataErro(Ex.ToString());
+                DaLog("Ocorreu um Erro - Marca - " + Dados.name + " - " + Erros);
             }
         }
 

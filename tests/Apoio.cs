@@ -169,6 +169,17 @@ namespace Drarotro.Wordpress.Extensibility.Tests
             }
         }
 
+        // Põe na loja o que um cliente da API lá poria (POST a wc-api/v3/recurso, com a chave da loja).
+        public void Cria(string recurso, string json)
+        {
+            using (var Cliente = new WebClient { Encoding = System.Text.Encoding.UTF8 })
+            {
+                Cliente.Headers["Authorization"] = "Basic " + Convert.ToBase64String(System.Text.Encoding.ASCII.GetBytes("ck_test:cs_test"));
+                Cliente.Headers["Content-Type"] = "application/json";
+                Cliente.UploadString(Url + "wc-api/v3/" + recurso, json);
+            }
+        }
+
         public void Dispose()
         {
             foreach (var p in new[] { Servidor, Ftp }) { p.Kill(); p.WaitForExit(); }

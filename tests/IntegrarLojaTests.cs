@@ -60,6 +60,11 @@ INSERT INTO Parametros VALUES ('ClienteVD','VD'),('ArmazemSugestao','A01'),('Iva
                 Assert.Equal(new[] { "Ferramentas|Martelos", "Ferramentas|Chaves" }.OrderBy(x => x), Apoio.Grelha(J, "LstSubFamilias").Select(l => l.Split('|')[0] + "|" + l.Split('|')[2]).OrderBy(x => x));
                 Apoio.Clica(J, "BtnIntegrar");
                 Assert.Equal(3, Loja.Lista("product_categories").Count);
+
+                // Uma família já na loja com um id acima de 32767: a sub-família nova fica debaixo dela.
+                Apoio.Sql("UPDATE Familias SET CDU_ExportaWordpress=1, CDU_IDWordpress='40000' WHERE Familia='F2'; INSERT INTO SubFamilias VALUES ('F2','S3','Vasos'); UPDATE SubFamilias SET CDU_ExportaWordpress=1;");
+                Apoio.Clica(J, "BtnIntegrar");
+                Assert.Equal("40000", Loja.Lista("product_categories").Single(c => (string)c["name"] == "S3")["parent"].ToString());
                 J.Close();
             }
         }
@@ -97,6 +102,13 @@ INSERT INTO Parametros VALUES ('ClienteVD','VD'),('ArmazemSugestao','A01'),('Iva
                 Assert.Equal("Taxa Normal", Taxas[0]["class"]);
                 Assert.Equal(Taxas[1]["id"].ToString(), IdERP("Iva", "Iva", "6"));
                 Assert.Equal("Taxa Reduzida", Apoio.Valor("SELECT CDU_IDWordpressClass FROM Iva WHERE Iva='6'"));
+
+                // A classe que a loja recusa criar (já lá existe) fica no registo e a taxa não vai sem ela.
+                Loja.Cria("taxes/classes", "{\"tax_class\":{\"name\":\"Taxa Intermédia\"}}");
+                Apoio.Sql("INSERT INTO Iva (Iva, Descricao, Taxa) VALUES ('13','Taxa Intermédia',13); UPDATE Artigo SET Iva='13', CDU_ExportaWordpress=1 WHERE Artigo='A3';");
+                Apoio.Chama(J, "IntegraTaxasIva");
+                Assert.Equal(2, Loja.Lista("taxes").Count);
+                Assert.Contains("Ocorreu um Erro - IVAClasse - 13", Log(J));
                 J.Close();
             }
         }
@@ -175,6 +187,46 @@ INSERT INTO ArtigoMoeda (Artigo, Moeda, PVP1) SELECT Artigo, 'EUR', 5 FROM Artig
         }
 
         [Fact]
+        public void Artigos_SemSubFamiliaIntegramSoAFamiliaEAMarcaQueTem()
+        {
+            using (var Loja = new Loja())
+            {
+                ErpBS Motor = JanelaLojaTests.BaseComLoja();
+                Apoio.Sql("UPDATE Artigo SET CDU_ExportaWordpress=1 WHERE Artigo='A3';");
+                var J = Janela(Motor, "ChkArtigos");
+                Apoio.Responde("Yes");
+                Apoio.Clica(J, "BtnIntegrar");
+
+                Assert.Equal("Os dados de 'Família','Marca' do artigo 'A3' não estão integrados no Site.\nPretende proceder à sua integração?", Apoio.Mensagens.Last().Replace("\r", ""));
+                var A3 = Loja.Lista("products").Single();
+                Assert.Equal(IdERP("Familias", "Familia", "F2"), ((object[])A3["categories"]).Single().ToString());
+                Assert.Equal(IdERP("Marcas", "Marca", "M1"), ((object[])A3["tags"]).Single().ToString());
+                int Perguntas = Apoio.Mensagens.Count;
+                Apoio.Clica(J, "BtnIntegrar");
+                Assert.Equal(Perguntas, Apoio.Mensagens.Count);
+                J.Close();
+            }
+        }
+
+        [Fact]
+        public void Artigos_ImagemQueNaoSobePorFTPFicaForaDoProduto()
+        {
+            using (var Loja = new Loja())
+            {
+                ErpBS Motor = JanelaLojaTests.BaseComLoja();
+                Apoio.Sql(@"UPDATE Familias SET CDU_IDWordpress='901'; UPDATE SubFamilias SET CDU_IDWordpress='902'; UPDATE Marcas SET CDU_IDWordpress='903'; UPDATE Artigo SET CDU_ExportaWordpress=1 WHERE Artigo='A1';
+INSERT INTO Anexos (Id, Tabela, Chave, Tipo, FicheiroOrig, Descricao, Web) VALUES ('" + Anexo("00000000-0000-0000-0000-0000000000a3", ".png") + "',4,'A1','IMG','foto.png','Foto',1);");
+                var J = Janela(Motor, "ChkArtigos");
+                Apoio.Campo<Globals.Wordpress>(J, "clsDadosWordpress").FTPPassword = "errada";
+                Apoio.Clica(J, "BtnIntegrar");
+
+                Assert.Empty((object[])Loja.Lista("products").Single()["images"]);
+                Assert.Contains("Ocorreu um Erro - Upload de Imagem", Log(J));
+                J.Close();
+            }
+        }
+
+        [Fact]
         public void Artigos_DeixadosDeIntegrarSaemDaLojaSoComConfirmacao()
         {
             using (var Loja = new Loja())
@@ -217,6 +269,15 @@ INSERT INTO ArtigoMoeda (Artigo, Moeda, PVP1) SELECT Artigo, 'EUR', 5 FROM Artig
                 Assert.Matches("^[A-Z0-9]{8}$", (string)Cliente["password"]);
                 Assert.Contains("Cliente - C2 - Cliente sem Email definido", Log(J));
                 Assert.Equal(new[] { "C1|Ana Silva|Rua A   Porto 4000-001 " }, Apoio.Grelha(J, "LstClientes"));
+
+                // Segunda vez: C1 é atualizado sem lhe mudar a senha; C2, com um id que a loja não tem, não fica dado como atualizado.
+                Apoio.Sql(@"INSERT INTO Contactos (Id, Contacto, Nome, Email) VALUES ('00000000-0000-0000-0000-0000000000c2','CT2','Rui Sousa','rui@exemplo.pt');
+INSERT INTO LinhasContactoEntidades VALUES ('00000000-0000-0000-0000-0000000000c2','C','C2'); UPDATE Clientes SET CDU_IDWordpress='999' WHERE Cliente='C2';");
+                Apoio.Clica(J, "BtnIntegrar");
+                Assert.Contains("Cliente Atualizado - C1", Log(J));
+                Assert.Equal(Cliente["password"], Loja.Lista("customers").Single()["password"]);
+                Assert.Contains("Invalid customer ID or slug", Log(J));
+                Assert.DoesNotContain("Cliente Atualizado - C2", Log(J));
                 J.Close();
             }
         }
@@ -267,14 +328,18 @@ INSERT INTO ArtigoIdioma VALUES ('A1','PT','Martelo','Cabo de madeira','Martelo 
  {""status"":""completed"",""customer_id"":0,""total_shipping"":""0.00"",""customer"":{""first_name"":""Rui"",""last_name"":""Convidado""},
   ""billing_address"":{""address_1"":""Rua C"",""city"":""Lisboa"",""postcode"":""1000-001""},""shipping_address"":{""address_1"":""Rua D"",""city"":""Sintra"",""postcode"":""2710-001""},
   ""payment_details"":{""method_title"":""PayPal""},""line_items"":[{""sku"":""A2"",""quantity"":1,""price"":""20.00"",""total"":""20.00"",""total_tax"":""1.20""}]},
- {""status"":""processing"",""customer_id"":0,""total_shipping"":""0.00"",""customer"":{""first_name"":""Eva""},""billing_address"":{""address_1"":""Rua E""},""shipping_address"":{""address_1"":""Rua E""},
-  ""payment_details"":{""method_title"":""PayPal""},""line_items"":[{""sku"":""ZZ9"",""quantity"":1,""price"":""5.00"",""total"":""5.00"",""total_tax"":""0""}]}]";
+ " + EncomendaDesconhecida + "]";
+
+        const string EncomendaDesconhecida = @"{""status"":""processing"",""customer_id"":0,""total_shipping"":""0.00"",""customer"":{""first_name"":""Eva""},""billing_address"":{""address_1"":""Rua E""},""shipping_address"":{""address_1"":""Rua E""},
+  ""payment_details"":{""method_title"":""PayPal""},""line_items"":[{""sku"":""ZZ9"",""quantity"":1,""price"":""5.00"",""total"":""5.00"",""total_tax"":""0""}]}";
 
         [Fact]
         public void Encomendas_ViramDocumentosDeVendaEUmaComArtigoDesconhecidoNao()
         {
             using (var Loja = new Loja(Encomendas))
             {
+                // Mais encomendas do que uma página da loja: a última também é lida.
+                for (int i = 0; i < 9; i++) Loja.Cria("orders", EncomendaDesconhecida);
                 ErpBS Motor = JanelaLojaTests.BaseComLoja();
                 Apoio.Sql(Contactos + "UPDATE Clientes SET CDU_IDWordpress='41' WHERE Cliente='C1';");
                 var J = Janela(Motor, "ChkEncomendas");
@@ -287,6 +352,7 @@ INSERT INTO ArtigoIdioma VALUES ('A1','PT','Martelo','Cabo de madeira','Martelo 
                 Assert.Equal(new[] { "10|A1|2|10|Martelo", "30||1|4.5|Portes", "60||0|0|Encomenda WooCommerce #" + Ids[0], "60||0|0|Método de Pagamento: Multibanco" },
                     Linhas.Select(l => string.Join("|", l.Select(v => Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture)))));
                 Assert.Contains("Encomenda " + Ids[2] + " não criada por artigo inexistente", Log(J));
+                Assert.Contains("Encomenda " + Ids[11] + " não criada por artigo inexistente", Log(J));
                 Assert.Equal(2, Apoio.Grelha(J, "LstEncomendas").Length);
 
                 Apoio.Clica(J, "BtnIntegrar");
@@ -305,6 +371,8 @@ INSERT INTO ArtigoIdioma VALUES ('A1','PT','Martelo','Cabo de madeira','Martelo 
                 var J = Janela(Motor, "ChkArtigos");
                 Apoio.Clica(J, "BtnIntegrar");
                 Assert.Equal(2, Loja.Lista("products").Count);
+                // Mais produtos do que uma página da loja: saem todos.
+                for (int i = 0; i < 11; i++) Loja.Cria("products", "{\"product\":{\"title\":\"Outro " + i + "\"}}");
 
                 foreach (var Botao in new[] { "Yes", "OK", "Yes", "OK" }) Apoio.Responde(Botao);
                 Apoio.Clica(J, "BtnLimparSync");

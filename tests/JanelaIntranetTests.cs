@@ -138,13 +138,20 @@ INSERT INTO DocumentosVenda VALUES ('FA','Fatura',4),('GT','Guia de transporte',
             Feed("suppliers",
                 Doc($"F{T}1|20||FT|FT 2025/101|101|2025-03-10|ERM|ERM||GR 55|2025-03-10||501234567|Cesman||F{T}1|1",
                     "1|A1|5601|Ração|10|2.50|0|0|0|25.00|2.50", "2|A2|0000|Areia|5|4|0|0|0|20|4"),
-                Doc($"F{T}2|1||NC|NC 7|7|2025-03-11|ERM|ERM||||||Orniex||F{T}2|1", "1|A1|5601|Ração|2|3|0|0|0|6|3"),
+                Doc($"F{T}2|1||NC|NC 7|7|2025-03-11|Loja 01|01||||||Orniex||F{T}2|1", "1|A1|5601|Ração|2|3|0|0|0|6|3"),
                 Doc($"F{T}3|20||FT|FT 2025/300|300|2025-03-12|ERM|ERM||||||Cesman||F{T}3|1",
                     "1|A1|5601|Ração|1|2.50|0|0|0|2.50|2.50", "2|ZZ9|9999|Desconhecido|1|9|0|0|0|9|9"));
 
             Apoio.Responde("OK");
             Apoio.Clica(Janela, "BtnFornecedores");
             Assert.Contains("Deve seleccionar um documento de Fatura e de Nota de Crédito a ser gerado", Apoio.Mensagens);
+            // A primeira linha de cada lista (" - Selecione - ") também não é um documento.
+            Escolhe("cmbDocFatura", "");
+            Escolhe("cmbDocCredito", "");
+            int Avisos = Apoio.Mensagens.Count;
+            Apoio.Responde("OK");
+            Apoio.Clica(Janela, "BtnFornecedores");
+            Assert.Equal("Deve seleccionar um documento de Fatura e de Nota de Crédito a ser gerado", Apoio.Mensagens.Skip(Avisos).Single());
             Assert.Empty(Marcas("suppliers"));
 
             Escolhe("cmbDocFatura", "VFA/A");
@@ -152,7 +159,7 @@ INSERT INTO DocumentosVenda VALUES ('FA','Fatura',4),('GT','Guia de transporte',
             Apoio.Clica(Janela, "BtnFornecedores");
 
             Assert.Equal(new[] { "VFA|A|1|20|GR 55", "VNC|A|1|1|NC 7" }, Tabela("SELECT TipoDoc,Serie,NumDoc,Entidade,NumDocExterno FROM CabecCompras ORDER BY TipoDoc"));
-            Assert.Equal(new[] { "VFA|A1|10|2.5|ERM", "VFA|A2|5|4|ERM", "VNC|A1|2|3|ERM" },
+            Assert.Equal(new[] { "VFA|A1|10|2.5|ERM", "VFA|A2|5|4|ERM", "VNC|A1|2|3|01" },
                 Tabela("SELECT c.TipoDoc,Artigo,Quantidade,PrecUnit,Armazem FROM LinhasCompras l JOIN CabecCompras c ON c.ID=l.IdCabec ORDER BY c.TipoDoc,NumLinha"));
             Assert.Equal(new[] { $"F{T}1=", $"F{T}2=" }, Marcas("suppliers"));
             Assert.Contains("Artigo não encontrado - Referência: 'ZZ9' - EAN: '9999'", Registo);
@@ -226,6 +233,22 @@ INSERT INTO DocumentosVenda VALUES ('FA','Fatura',4),('GT','Guia de transporte',
         }
 
         [Fact]
+        public void EncomendasDaInternet_SemOPDFNoFTPAFaturaEAnuladaENaoEAnunciada()
+        {
+            Abre();
+            Feed("internet", Doc($"W1|N{T}1|2025-03-13|Maria Silva||Rua das Flores 10|1000-100|Lisboa|PT|Maria Silva||Rua das Flores 10|1000-100|Lisboa|PT|1||4.92|501|internet|FA|ERM", "A1|1|12.30|0|0"));
+            Properties.Settings.Default["FTPSite"] = "ftp://127.0.0.2";
+            string[] Emails = Ficheiros("mail");
+            Escolhe("cmbDocVenda", "FA/A");
+            Apoio.Clica(Janela, "BtnEncomendasInternet");
+
+            Assert.Equal(new[] { "FA|1|True" }, Tabela("SELECT TipoDoc,NumDoc,Anulado<>0 FROM CabecDoc"));
+            Assert.Contains("O documento FA_A_1 foi anulado", Registo);
+            Assert.Empty(Novos("mail", Emails));
+            Assert.Empty(Marcas("internet"));
+        }
+
+        [Fact]
         public void FornecedoresICP_OsFicheirosDaPastaEFTransformamAEncomendaDeOrigem()
         {
             const string Origem = "00000000-0000-0000-0000-000000000018";
@@ -235,6 +258,14 @@ INSERT INTO LinhasCompras (IdCabec,NumLinha,TipoLinha,Artigo,Descricao,Quantidad
             foreach (var f in Directory.GetFiles(EF)) File.Delete(f);
             File.WriteAllText(Path.Combine(EF, $"EF{T}.xml"), "<d><c>" + V($"ICP{T}|ECF A/1") + "</c><l><i>" + V("1|A2|4") + "</i><i>" + V("2|A1|1") + "</i></l></d>");
             Escolhe("cmbDocFatura", "VFA/A");
+            // Sem o FTP do ICP, o erro aparece ao utilizador e os botões voltam a ficar ativos.
+            Properties.Settings.Default["FTPICP"] = "ftp://127.0.0.2";
+            int Avisos = Apoio.Mensagens.Count;
+            Apoio.Responde("OK");
+            Apoio.Clica(Janela, "BtnFornecedoresICP");
+            Assert.Single(Apoio.Mensagens.Skip(Avisos));
+            Assert.True(Apoio.Campo<Button>(Janela, "BtnFornecedoresICP").Enabled);
+            Properties.Settings.Default["FTPICP"] = "ftp://127.0.0.1";
             Apoio.Clica(Janela, "BtnFornecedoresICP");
             Apoio.Clica(Janela, "BtnFornecedoresICP");
 

@@ -14,9 +14,9 @@ INSERT INTO Familias VALUES ('F1','Ferramentas'),('F2','Jardim');
 INSERT INTO SubFamilias VALUES ('F1','S1','Martelos'),('F1','S2','Chaves');
 INSERT INTO Marcas VALUES ('M1','Bosch'),('M2','Makita');
 INSERT INTO Iva (Iva, Descricao, Taxa) VALUES ('23','Taxa Normal',23),('6','Taxa Reduzida',6);
-INSERT INTO Artigo (Artigo, Descricao, Familia, SubFamilia, Marca, Iva, StkActual, Peso) VALUES
-  ('A1','Martelo','F1','S1','M1','23',5,1.5),('A2','Chave','F1','S2','M2','6',7,0.3),('A3','Pá','F2',NULL,'M1','23',0,2);
-INSERT INTO ArtigoMoeda (Artigo, Moeda, PVP1, PVP2, PVP3) VALUES ('A1','EUR',10,8,9),('A2','EUR',20,18,19),('A3','EUR',30,25,29);
+INSERT INTO Artigo (Artigo, Descricao, Familia, SubFamilia, Marca, Iva, StkActual, Peso, UnidadeBase) VALUES
+  ('A1','Martelo','F1','S1','M1','23',5,1.5,'UN'),('A2','Chave','F1','S2','M2','6',7,0.3,'UN'),('A3','Pá','F2',NULL,'M1','23',0,2,'UN');
+INSERT INTO ArtigoMoeda (Artigo, Moeda, Unidade, PVP1, PVP2, PVP3) VALUES ('A1','EUR','UN',10,8,9),('A2','EUR','UN',20,18,19),('A3','EUR','UN',30,25,29);
 INSERT INTO Clientes (Cliente, Nome, Fac_Mor, Fac_Local, Fac_Cp, Pais) VALUES ('C1','Ana Silva','Rua A','Porto','4000-001','PT'),('C2','Rui Sousa','Rua B','Braga','4700-001','PT');
 INSERT INTO DocumentosVenda VALUES ('ECL','Encomenda Cliente',2);
 INSERT INTO SeriesVendas (TipoDoc, Serie, Descricao, DataInicial, DataFinal, SeriePorDefeito) VALUES

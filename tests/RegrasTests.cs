@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using Drarotro.Wordpress.Extensibility;
 using Xunit;
 
@@ -38,6 +40,22 @@ namespace Drarotro.Wordpress.Extensibility.Tests
             Assert.Equal("a9993e364706816aba3e25717850c26c9cd0d89d", Common.GetSHA1("abc"));
             Assert.Matches(@"^\d{10}$", Common.GetUnixTime(false));
             Assert.Matches(@"^0\.\d{8} \d{10}$", Common.GetUnixTime(true));
+        }
+
+        [Fact]
+        public void EnvioPorFTP_RecusaNaRespostaFinalDevolveOErro()
+        {
+            string Pasta = Path.Combine(Path.GetTempPath(), "ftp-recusa-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Pasta);
+            File.WriteAllText(Path.Combine(Pasta, "vendaslojas.xml"), "<vendas/>");
+            var Servidor = Apoio.Inicia("/usr/bin/python3", Path.Combine(Apoio.Raiz, "tests/ftp_recusa.py") + " 2122 " + Pasta, 2122);
+            try
+            {
+                IntegrationService.clsDadosWordPress = new Globals.Wordpress();
+                new IntegrationService().DefineFTP("ftp://127.0.0.1:2122", "u", "p", "");
+                Assert.StartsWith("Erro ao enviar Vendas - ", Common.UploadLargeFiletoFTP(Path.Combine(Pasta, "vendaslojas.xml"), "recebido.xml"));
+            }
+            finally { Servidor.Kill(); Servidor.WaitForExit(); }
         }
     }
 }

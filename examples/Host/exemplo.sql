@@ -4,9 +4,9 @@ INSERT INTO Familias VALUES ('F1','Ferramentas'),('F2','Jardim');
 INSERT INTO SubFamilias VALUES ('F1','S1','Martelos'),('F1','S2','Chaves');
 INSERT INTO Marcas VALUES ('M1','Bosch'),('M2','Makita');
 INSERT INTO Iva (Iva, Descricao, Taxa) VALUES ('23','Taxa Normal',23),('6','Taxa Reduzida',6);
-INSERT INTO Artigo (Artigo, Descricao, Familia, SubFamilia, Marca, Iva, StkActual, Peso) VALUES
-  ('A1','Martelo','F1','S1','M1','23',5,1.5),('A2','Chave','F1','S2','M2','6',7,0.3),('A3','Pá','F2',NULL,'M1','23',0,2);
-INSERT INTO ArtigoMoeda (Artigo, Moeda, PVP1, PVP2, PVP3) VALUES ('A1','EUR',10,8,9),('A2','EUR',20,18,19),('A3','EUR',30,25,29);
+INSERT INTO Artigo (Artigo, Descricao, Familia, SubFamilia, Marca, Iva, StkActual, Peso, UnidadeBase) VALUES
+  ('A1','Martelo','F1','S1','M1','23',5,1.5,'UN'),('A2','Chave','F1','S2','M2','6',7,0.3,'UN'),('A3','Pá','F2',NULL,'M1','23',0,2,'UN');
+INSERT INTO ArtigoMoeda (Artigo, Moeda, Unidade, PVP1, PVP2, PVP3) VALUES ('A1','EUR','UN',10,8,9),('A2','EUR','UN',20,18,19),('A3','EUR','UN',30,25,29);
 INSERT INTO Clientes (Cliente, Nome, Fac_Mor, Fac_Local, Fac_Cp, Pais) VALUES ('C1','Ana Silva','Rua A','Porto','4000-001','PT'),('C2','Rui Sousa','Rua B','Braga','4700-001','PT'),('VD','Venda a Dinheiro',NULL,NULL,NULL,'PT');
 INSERT INTO Contactos (Id, Contacto, Nome, Email) VALUES ('00000000-0000-0000-0000-0000000000c1','CT1','Ana Silva','ana@exemplo.pt');
 INSERT INTO LinhasContactoEntidades VALUES ('00000000-0000-0000-0000-0000000000c1','C','C1');
@@ -28,4 +28,4 @@ INSERT INTO SeriesCompras (TipoDoc,Serie,Descricao,DataInicial,DataFinal,SeriePo
 INSERT INTO SeriesInternos (TipoDoc,Serie,Descricao,DataInicial,DataFinal,SeriePorDefeito) VALUES ('ENI','A','A',date_trunc('year',now()),date_trunc('year',now())+interval '1 year -1 day',1);
 INSERT INTO SeriesStocks (TipoDoc,Serie,Descricao,DataInicial,DataFinal,SeriePorDefeito) VALUES ('TRA','A','A',date_trunc('year',now()),date_trunc('year',now())+interval '1 year -1 day',1);
 INSERT INTO SeriesVendas (TipoDoc,Serie,Descricao,DataInicial,DataFinal,SeriePorDefeito) VALUES ('FA','A','A',date_trunc('year',now()),date_trunc('year',now())+interval '1 year -1 day',1),('GR','A','A',date_trunc('year',now()),date_trunc('year',now())+interval '1 year -1 day',1),('GT','A','A',date_trunc('year',now()),date_trunc('year',now())+interval '1 year -1 day',1);
-INSERT INTO ArtigoMoeda (Artigo, Moeda, PVP1, PVP2) VALUES ('A0001','EUR',12.5,11),('A0002','EUR',6,5),('A0003','EUR',9.9,9.9);
+INSERT INTO ArtigoMoeda (Artigo, Moeda, Unidade, PVP1, PVP2) VALUES ('A0001','EUR','UN',12.5,11),('A0002','EUR','UN',6,5),('A0003','EUR','UN',9.9,9.9);

@@ -33,6 +33,8 @@ namespace ErpStandIn
         // Every parameter goes as text of unknown type, so PostgreSQL types it from its use (uuid, int, ...).
         NpgsqlCommand Cmd(string sql, object[] p)
         {
+            // As the ERP's own data access does, the work joins an ambient TransactionScope: it stays only if the scope completes.
+            if (System.Transactions.Transaction.Current != null) cn.EnlistTransaction(System.Transactions.Transaction.Current);
             var c = new NpgsqlCommand(sql, cn);
             for (int i = 0; i < p.Length; i++)
                 c.Parameters.Add(new NpgsqlParameter("p" + i, NpgsqlDbType.Unknown) { Value = (object)Texto(p[i]) ?? DBNull.Value });
@@ -113,6 +115,7 @@ namespace ErpStandIn
 
         public void Transacao(Action a)
         {
+            if (System.Transactions.Transaction.Current != null) { a(); return; }
             Executa("begin");
             try { a(); Executa("commit"); }
             catch { Executa("rollback"); throw; }

@@ -252,7 +252,7 @@ namespace IBasBS100
         readonly Bd bd;
         internal BasBSSeries(Bd bd) { this.bd = bd; }
         internal static string Tabela(string Modulo) =>
-            Modulo == "V" ? "SeriesVendas" : Modulo == "C" ? "SeriesCompras" : Modulo == "N" ? "SeriesInternos" : Modulo == "S" || Modulo == "T" ? "SeriesStocks"
+            Modulo == "V" ? "SeriesVendas" : Modulo == "C" ? "SeriesCompras" : Modulo == "N" ? "SeriesInternos" : Modulo == "S" ? "SeriesStocks"
             : throw new ArgumentException("Módulo desconhecido: " + Modulo);
         public bool Existe(string Modulo, string TipoDoc, string Serie) => bd.Valor($"select 1 from {Tabela(Modulo)} where TipoDoc=@p0 and Serie=@p1", TipoDoc, Serie) != null;
         public dynamic DaValorAtributo(string Modulo, string TipoDoc, string Serie, string Campo) => bd.Atributo(Tabela(Modulo), Campo, "TipoDoc=@p0 and Serie=@p1", TipoDoc, Serie);

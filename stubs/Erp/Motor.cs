@@ -85,15 +85,13 @@ namespace StdPlatBS100
         readonly Bd bd;
         internal StdBSExecSql(Bd bd) { this.bd = bd; }
 
-        /// <summary>tpInsert inserts the row (key fields left empty take the table default), or updates the
-        /// row whose key fields match when it exists; tpUpdate updates that row.</summary>
+        /// <summary>tpInsert inserts the row (key fields left empty take the table default); tpUpdate updates
+        /// the row whose key fields match.</summary>
         public void Executa(StdBEExecSql Sql)
         {
             var chaves = Sql.Campos.Where(c => c.Chave && !string.IsNullOrEmpty(Bd.Texto(c.Valor))).ToDictionary(c => c.Nome, c => c.Valor);
             var valores = Sql.Campos.Where(c => !c.Chave || !string.IsNullOrEmpty(Bd.Texto(c.Valor))).ToDictionary(c => c.Nome, c => c.Valor);
-            bool existe = chaves.Count > 0 && bd.Valor($"select 1 from {Sql.Tabela} where " + string.Join(" and ", chaves.Keys.Select((k, i) => $"{k}=@p{i}")),
-                chaves.Values.ToArray()) != null;
-            if (existe || Sql.tpQuery == StdBETipos.EnumTpQuery.tpUpdate) bd.Actualiza(Sql.Tabela, valores, chaves);
+            if (Sql.tpQuery == StdBETipos.EnumTpQuery.tpUpdate) bd.Actualiza(Sql.Tabela, valores, chaves);
             else bd.Insere(Sql.Tabela, valores);
         }
     }

@@ -27,6 +27,8 @@ store = {'next_id': 1, 'products': [], 'product_categories': [], 'product_tags':
          'tax_classes': [{'slug': 'standard', 'name': 'Standard'}], 'customers': [], 'orders': [], 'media': []}
 lock = threading.Lock()
 nonces = set()
+# Lists the shop hands out a page at a time: filter[limit] items (10 unless asked, -1 for all), page from 1.
+PAGED = ('products', 'customers', 'orders')
 
 
 class ApiError(Exception):
@@ -111,13 +113,17 @@ def find(resource, ident):
     raise ApiError(404, 'woocommerce_api_invalid_' + one + '_id', 'Invalid ' + one.replace('_', ' ') + ' ID or slug')
 
 
-def api(method, path, body):
+def api(method, path, body, query=None):
     """One wc-api/v3 call on the store: returns (status, reply)."""
     path = path.strip('/')
     if path in RESOURCES:
         one, many, _ = RESOURCES[path]
         if method == 'GET':
-            return 200, {many: store[many]}
+            query = query or {}
+            limit, page = int(query.get('filter[limit]', 10)), int(query.get('page', 1))
+            if path not in PAGED or limit < 0:
+                return 200, {many: store[many]}
+            return 200, {many: store[many][(page - 1) * limit:page * limit]}
         if method == 'POST':
             return 201, {one: create(path, body)}
     else:
@@ -211,7 +217,7 @@ class Handler(BaseHTTPRequestHandler):
                         body = unwrap(resource, json.loads(data.decode('utf-8'))) if data.strip() else {}
                     except ValueError:
                         raise ApiError(400, 'woocommerce_api_invalid_json', 'The JSON body could not be read')
-                    status, answer = api(self.command, resource, body)
+                    status, answer = api(self.command, resource, body, dict(parse_qsl(url.query)))
                     if self.command != 'GET':
                         dump_state()
                 except ApiError as e:
