@@ -113,13 +113,12 @@ def find(resource, ident):
     raise ApiError(404, 'woocommerce_api_invalid_' + one + '_id', 'Invalid ' + one.replace('_', ' ') + ' ID or slug')
 
 
-def api(method, path, body, query=None):
+def api(method, path, body, query):
     """One wc-api/v3 call on the store: returns (status, reply)."""
     path = path.strip('/')
     if path in RESOURCES:
         one, many, _ = RESOURCES[path]
         if method == 'GET':
-            query = query or {}
             limit, page = int(query.get('filter[limit]', 10)), int(query.get('page', 1))
             if path not in PAGED or limit < 0:
                 return 200, {many: store[many]}
