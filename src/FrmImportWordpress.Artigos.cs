@@ -38,7 +38,7 @@ namespace Drarotro.Wordpress.Extensibility
             }
 
 
-            string strJSON = "";
+            string Erros = "";
             int Contador = 0;
             string Query = "";
 
@@ -47,7 +47,7 @@ namespace Drarotro.Wordpress.Extensibility
             int v_IDWPFAMILIES = 0;
             int v_IDWPSUBFAMILIES = 0;
             int v_IDWPMARCAS = 0;
-            string v_COMBINATIONS = "";
+            string ClasseIva = "";
             #endregion Variaveis
 
             DaLog(" ***************** Sincronização de Artigos - Iniciada ***************** ");
@@ -87,23 +87,22 @@ namespace Drarotro.Wordpress.Extensibility
                 Query += " order by Artigo";
             }
 
-            StdBELista objListaAjuste = new StdBELista();
-            objListaAjuste = Motor.Consulta(Query);
+            StdBELista objListaArtigos = Motor.Consulta(Query);
 
-            objListaAjuste.NoInicio();
+            objListaArtigos.NoInicio();
             // An empty result only logs a message. The loop below then does nothing.
-            if (objListaAjuste.NoFim())
+            if (objListaArtigos.NoFim())
                 DaLog("Não existem artigos, recentemente alterados, para sincronizar");
-            while (!objListaAjuste.NoFim())
+            while (!objListaArtigos.NoFim())
             {
                 // The query turns missing shop ids into '0', so 0 here means "not on the shop
                 // yet". Convert.ToInt32 throws if a stored id is not numeric.
-                v_IDWPFAMILIES = Convert.ToInt32(objListaAjuste.Valor("IDFamilia").ToString());
-                v_IDWPSUBFAMILIES = Convert.ToInt32(objListaAjuste.Valor("IDSubFamilia").ToString());
-                v_IDWPMARCAS = Convert.ToInt32(objListaAjuste.Valor("IDMarca").ToString());
-                v_COMBINATIONS = objListaAjuste.Valor("ClasseIva").ToString();
+                v_IDWPFAMILIES = Convert.ToInt32(objListaArtigos.Valor("IDFamilia").ToString());
+                v_IDWPSUBFAMILIES = Convert.ToInt32(objListaArtigos.Valor("IDSubFamilia").ToString());
+                v_IDWPMARCAS = Convert.ToInt32(objListaArtigos.Valor("IDMarca").ToString());
+                ClasseIva = objListaArtigos.Valor("ClasseIva").ToString();
 
-                artBE = Motor.Base.Artigos.Edita(objListaAjuste.Valor("Artigo").ToString());
+                artBE = Motor.Base.Artigos.Edita(objListaArtigos.Valor("Artigo").ToString());
 
                 // A part the item does not have (empty code) is not asked for nor integrated.
                 bool SemFamilia = string.IsNullOrEmpty(artBE.Familia), SemSubFamilia = string.IsNullOrEmpty(artBE.SubFamilia), SemMarca = string.IsNullOrEmpty(artBE.Marca);
@@ -124,13 +123,12 @@ namespace Drarotro.Wordpress.Extensibility
 
                     // If the user answers No, the item is still sent below with the missing ids
                     // left at 0.
-                    if (MessageBox.Show("Os dados de " + dadosIntegrar + " do artigo '" + objListaAjuste.Valor("Artigo").ToString() + "' não estão integrados no Site." + Environment.NewLine + "Pretende proceder à sua integração?", "Ativar Elementos Relacionados", MessageBoxButtons.YesNo) == DialogResult.Yes)
+                    if (MessageBox.Show("Os dados de " + dadosIntegrar + " do artigo '" + objListaArtigos.Valor("Artigo").ToString() + "' não estão integrados no Site." + Environment.NewLine + "Pretende proceder à sua integração?", "Ativar Elementos Relacionados", MessageBoxButtons.YesNo) == DialogResult.Yes)
                     {
                         Query = "";
                         if (v_IDWPFAMILIES == 0 && !SemFamilia)
                         {
-                            BasBEFamilia FamilBE = new BasBEFamilia();
-                            FamilBE = Motor.Base.Familias.Edita(artBE.Familia);
+                            BasBEFamilia FamilBE = Motor.Base.Familias.Edita(artBE.Familia);
 
                             // Marks the family for export in the ERP before it is published, so
                             // the flag matches what is on the shop.
@@ -142,7 +140,7 @@ namespace Drarotro.Wordpress.Extensibility
 
                             Utils.ExecutaSql(Query);
 
-                            IntegrateFamily(FamilBE, ref strJSON);
+                            IntegrateFamily(FamilBE, ref Erros);
                             Query = "select isnull(CDU_IDWORDPRESS,'0') as Result from Familias Where Familia='{0}' ";
                             Query = string.Format(Query, (FamilBE.Familia ?? "").Replace("'", "''"));
                             // The id is read back from the table after publishing. If it is still
@@ -154,8 +152,7 @@ namespace Drarotro.Wordpress.Extensibility
 
                         if (v_IDWPSUBFAMILIES == 0 && !SemSubFamilia)
                         {
-                            BasBESubFamilia SubFamilBE = new BasBESubFamilia();
-                            SubFamilBE = Motor.Base.Familias.EditaSubFamilia(artBE.SubFamilia, artBE.Familia);
+                            BasBESubFamilia SubFamilBE = Motor.Base.Familias.EditaSubFamilia(artBE.SubFamilia, artBE.Familia);
 
                             Query += "Update SubFamilias Set CDU_ExportaWordpress='1' Where SubFamilia='{0}' AND Familia='{1}'";
 
@@ -165,7 +162,7 @@ namespace Drarotro.Wordpress.Extensibility
 
                             // The subfamily is published under the family's shop id, so the family
                             // block must run first to fill v_IDWPFAMILIES when it was 0.
-                            IntegrateSubFamily(SubFamilBE, v_IDWPFAMILIES, artBE.Familia, ref strJSON);
+                            IntegrateSubFamily(SubFamilBE, v_IDWPFAMILIES, artBE.Familia, ref Erros);
                             Query = "select isnull(CDU_IDWORDPRESS,'0') as Result from SubFamilias Where SubFamilia='{0}' AND Familia='{1}' ";
                             Query = string.Format(Query, (SubFamilBE.SubFamilia ?? "").Replace("'", "''"), (artBE.Familia ?? "").Replace("'", "''"));
                             v_IDWPSUBFAMILIES = Convert.ToInt32(DaValorAtributo(Query));
@@ -175,14 +172,13 @@ namespace Drarotro.Wordpress.Extensibility
 
                         if (v_IDWPMARCAS == 0 && !SemMarca)
                         {
-                            BasBEMarca MarcaBE = new BasBEMarca();
-                            MarcaBE = Motor.Base.Marcas.Edita(artBE.Marca);
+                            BasBEMarca MarcaBE = Motor.Base.Marcas.Edita(artBE.Marca);
                             Query += "Update Marcas Set CDU_ExportaWordpress='1' Where Marca='{0}'";
                             Query = string.Format(Query, (MarcaBE.Marca ?? "").Replace("'", "''"));
 
                             Utils.ExecutaSql(Query);
 
-                            IntegrateBrand(MarcaBE, ref strJSON);
+                            IntegrateBrand(MarcaBE, ref Erros);
                             Query = "select isnull(CDU_IDWORDPRESS,'0') as Result from Marcas Where Marca='{0}' ";
                             Query = string.Format(Query, (MarcaBE.Marca ?? "").Replace("'", "''"));
                             v_IDWPMARCAS = Convert.ToInt32(DaValorAtributo(Query));
@@ -192,11 +188,11 @@ namespace Drarotro.Wordpress.Extensibility
                 }
 
                 //Carrega o preço do artigo
-                artMoedaBE = Motor.Base.ArtigosPrecos.Edita(objListaAjuste.Valor("Artigo").ToString(), Motor.Contexto.MoedaBase, artBE.UnidadeBase);
+                artMoedaBE = Motor.Base.ArtigosPrecos.Edita(objListaArtigos.Valor("Artigo").ToString(), Motor.Contexto.MoedaBase, artBE.UnidadeBase);
 
-                IntegrateProduct(artBE, artMoedaBE, v_IDWPFAMILIES, v_IDWPSUBFAMILIES, v_IDWPMARCAS, v_COMBINATIONS, ref strJSON);
+                IntegrateProduct(artBE, artMoedaBE, v_IDWPFAMILIES, v_IDWPSUBFAMILIES, v_IDWPMARCAS, ClasseIva, ref Erros);
 
-                objListaAjuste.Seguinte();
+                objListaArtigos.Seguinte();
                 Contador += 1;
 
                 // Contador grows after each sent item, so "> 9" stops right after the tenth, e.g.

@@ -37,13 +37,13 @@ namespace Drarotro.Wordpress.Extensibility
                 {
                     // Counts items switched off for export that still carry a shop id. Only then
                     // is the user asked about deleting them from the site.
-                    int Qdte1 = int.Parse(DaValorAtributo("select Count(*) as Qtd From Artigo WITH (NOLOCK) Where isnull(Artigo.CDU_ExportaWordpress,0)=0 AND isnull(Artigo.CDU_IDWORDPRESS,'0')<>'0'"));
+                    int QtdArtigosRemover = int.Parse(DaValorAtributo("select Count(*) as Qtd From Artigo WITH (NOLOCK) Where isnull(Artigo.CDU_ExportaWordpress,0)=0 AND isnull(Artigo.CDU_IDWORDPRESS,'0')<>'0'"));
 
-                    if (Qdte1 > 0)
+                    if (QtdArtigosRemover > 0)
                     {
-                        DialogResult DialogResult = MessageBox.Show("Deseja Eliminar, do site, os artigos cuja integração foi removida?", "Eliminar Conteúdos do Site", MessageBoxButtons.YesNo);
+                        DialogResult Resposta = MessageBox.Show("Deseja Eliminar, do site, os artigos cuja integração foi removida?", "Eliminar Conteúdos do Site", MessageBoxButtons.YesNo);
 
-                        if (DialogResult == DialogResult.Yes)
+                        if (Resposta == DialogResult.Yes)
                         {
                             EliminaArtigosIntegrados();
                         }
@@ -68,15 +68,13 @@ namespace Drarotro.Wordpress.Extensibility
 
         private void BtnAtivarArtigos_Click(object sender, EventArgs e)
         {
-            DialogResult DialogResult = MessageBox.Show("Confirma que deseja Ativar todos os artigos?", "Ativar Artigos", MessageBoxButtons.YesNo);
+            DialogResult Resposta = MessageBox.Show("Confirma que deseja Ativar todos os artigos?", "Ativar Artigos", MessageBoxButtons.YesNo);
 
-            if (DialogResult == DialogResult.Yes)
+            if (Resposta == DialogResult.Yes)
             {
-                string Comando = "";
                 // Sets the export flag on every item, with no filter.
-                Comando += "Update Artigo Set CDU_ExportaWordpress='1'";
+                string Comando = "Update Artigo Set CDU_ExportaWordpress='1'";
 
-                Comando = string.Format(Comando);
                 Utils.ExecutaSql(Comando);
 
                 DaLog("Todos os Artgos Ativados");
@@ -85,21 +83,18 @@ namespace Drarotro.Wordpress.Extensibility
 
         private void BtnAtivarFamilias_Click(object sender, EventArgs e)
         {
-            DialogResult DialogResult = MessageBox.Show("Confirma que deseja Ativar todas as Famílias e Sub/Famílias?", "Ativar Famílias", MessageBoxButtons.YesNo);
+            DialogResult Resposta = MessageBox.Show("Confirma que deseja Ativar todas as Famílias e Sub/Famílias?", "Ativar Famílias", MessageBoxButtons.YesNo);
 
-            if (DialogResult == DialogResult.Yes)
+            if (Resposta == DialogResult.Yes)
             {
-                string Comando = "";
                 // Families and then sub-families are all flagged. Each update is logged
                 // separately, so a failure between them leaves only families flagged.
-                Comando = "Update Familias Set CDU_ExportaWordpress='1'";
-                Comando = string.Format(Comando);
+                string Comando = "Update Familias Set CDU_ExportaWordpress='1'";
                 Utils.ExecutaSql(Comando);
 
                 DaLog("Todas as Familias Ativadas");
 
                 Comando = "Update SubFamilias Set CDU_ExportaWordpress='1'";
-                Comando = string.Format(Comando);
                 Utils.ExecutaSql(Comando);
 
                 DaLog("Todas as Subfamilias Ativadas");
@@ -108,13 +103,11 @@ namespace Drarotro.Wordpress.Extensibility
 
         private void BtnAtivarMarcas_Click(object sender, EventArgs e)
         {
-            DialogResult DialogResult = MessageBox.Show("Confirma que deseja Ativar todas as Marcas?", "Ativar Marcas", MessageBoxButtons.YesNo);
+            DialogResult Resposta = MessageBox.Show("Confirma que deseja Ativar todas as Marcas?", "Ativar Marcas", MessageBoxButtons.YesNo);
 
-            if (DialogResult == DialogResult.Yes)
+            if (Resposta == DialogResult.Yes)
             {
-                string Comando = "";
-                Comando = "Update Marcas Set CDU_ExportaWordpress='1'";
-                Comando = string.Format(Comando);
+                string Comando = "Update Marcas Set CDU_ExportaWordpress='1'";
                 Utils.ExecutaSql(Comando);
 
                 DaLog("Todas as Marcas Ativadas");
@@ -125,9 +118,9 @@ namespace Drarotro.Wordpress.Extensibility
         {
             // The settings form is modal. The shop settings are reloaded after it closes so that
             // changes take effect.
-            FrmConfigWordpress TmpFrm = new FrmConfigWordpress(ref Motor, ref Plataforma);
-            TmpFrm.Activate();
-            TmpFrm.ShowDialog();
+            FrmConfigWordpress frmConfigWordpress = new FrmConfigWordpress(ref Motor, ref Plataforma);
+            frmConfigWordpress.Activate();
+            frmConfigWordpress.ShowDialog();
 
             DaDadosWordPress();
         }
@@ -145,78 +138,67 @@ namespace Drarotro.Wordpress.Extensibility
 
         private void BtnLimparSync_Click(object sender, EventArgs e)
         {
-            DialogResult DialogResult = MessageBox.Show("Confirma que deseja Limpar toda a informação referente ás sincronizações?", "Limpar Integrações", MessageBoxButtons.YesNo);
+            DialogResult Resposta = MessageBox.Show("Confirma que deseja Limpar toda a informação referente ás sincronizações?", "Limpar Integrações", MessageBoxButtons.YesNo);
 
             // The database markers are cleared before the site is touched. If the site step fails,
             // the database is still left cleared.
-            if (DialogResult == DialogResult.Yes)
+            if (Resposta == DialogResult.Yes)
             {
                 //Anexos
-                string Comando = "";
-                Comando += " Update Anexos Set CDU_IDWordpress='0', CDU_LinkWordpress=NULL";
+                string Comando = " Update Anexos Set CDU_IDWordpress='0', CDU_LinkWordpress=NULL";
                 Utils.ExecutaSql(Comando);
 
                 //Artigos
-                Comando = "";
-                Comando += " Update Artigo Set CDU_ExportaWordpress='0', CDU_IDWordpress='0'";
+                Comando = " Update Artigo Set CDU_ExportaWordpress='0', CDU_IDWordpress='0'";
                 Utils.ExecutaSql(Comando);
 
                 //Documentos de Venda
-                Comando = "";
-                Comando += " Update CabecDoc Set CDU_IDWordpress='0'";
+                Comando = " Update CabecDoc Set CDU_IDWordpress='0'";
                 Utils.ExecutaSql(Comando);
 
                 //Clientes
-                Comando = "";
                 // Stored shop passwords for clients are also dropped here, not only the ids.
-                Comando += " Update Clientes Set CDU_ExportaWordpress='0', CDU_IDWordpress='0', CDU_PasswordWordpress=NULL";
+                Comando = " Update Clientes Set CDU_ExportaWordpress='0', CDU_IDWordpress='0', CDU_PasswordWordpress=NULL";
                 Utils.ExecutaSql(Comando);
 
                 //Entidade Externas
-                Comando = "";
-                Comando += " Update EntidadesExternas Set CDU_ExportaWordpress='0', CDU_IDWordpress='0', CDU_PasswordWordpress=NULL";
+                Comando = " Update EntidadesExternas Set CDU_ExportaWordpress='0', CDU_IDWordpress='0', CDU_PasswordWordpress=NULL";
                 Utils.ExecutaSql(Comando);
 
                 //Familias
-                Comando = "";
-                Comando += " Update Familias Set CDU_ExportaWordpress='0', CDU_IDWordpress='0'";
+                Comando = " Update Familias Set CDU_ExportaWordpress='0', CDU_IDWordpress='0'";
                 Utils.ExecutaSql(Comando);
 
                 //SubFamilias
-                Comando = "";
-                Comando += " Update SubFamilias Set CDU_ExportaWordpress='0', CDU_IDWordpress='0'";
+                Comando = " Update SubFamilias Set CDU_ExportaWordpress='0', CDU_IDWordpress='0'";
                 Utils.ExecutaSql(Comando);
 
                 //Marcas
-                Comando = "";
-                Comando += " Update Marcas Set CDU_ExportaWordpress='0', CDU_IDWordpress='0'";
+                Comando = " Update Marcas Set CDU_ExportaWordpress='0', CDU_IDWordpress='0'";
                 Utils.ExecutaSql(Comando);
 
                 //Modelos
-                Comando = "";
-                Comando += " Update Modelos Set CDU_ExportaWordpress='0', CDU_IDWordpress='0'";
+                Comando = " Update Modelos Set CDU_ExportaWordpress='0', CDU_IDWordpress='0'";
                 Utils.ExecutaSql(Comando);
 
                 //IVA
-                Comando = "";
-                Comando += " Update IVA Set CDU_IDWordpress='0', CDU_IDWordpressClass='0'";
+                Comando = " Update IVA Set CDU_IDWordpress='0', CDU_IDWordpressClass='0'";
                 Utils.ExecutaSql(Comando);
 
                 //Wordpress SYNC
-                Comando = "";
                 // Removes every row of the sync table, not just the markers on the entities above.
-                Comando += " DELETE FROM TDU_SyncWordpress";
+                Comando = " DELETE FROM TDU_SyncWordpress";
                 Utils.ExecutaSql(Comando);
 
                 MessageBox.Show("Todos os dados de Integração foram limpos da Base de Dados.");
 
                 DaLog("Todos os Dados de Integração Limpos - Base de Dados");
 
-                DialogResult DialogResult1 = MessageBox.Show("Deseja eliminar os dados existentes no Site?", "Limpar Integrações", MessageBoxButtons.YesNo);
+                DialogResult RespostaSite = MessageBox.Show("Deseja eliminar os dados existentes no Site?", "Limpar Integrações", MessageBoxButtons.YesNo);
 
                 // Taxes, products, categories and tags are deleted in that order. An exception in
                 // one stops the rest and is only logged.
-                if (DialogResult1 == DialogResult.Yes)
+                if (RespostaSite == DialogResult.Yes)
                 {
                     try
                     {
@@ -249,23 +231,22 @@ namespace Drarotro.Wordpress.Extensibility
 
         private void ClearWoocommerceTaxes()
         {
-            string JsonCategories = "";
-            string Retorno = "";
+            string JsonClassesIva = "";
 
-            JsonCategories = SendHttpClientRequest<string>(clsDadosWordpress.wordpress_API + "taxes/classes", RequestMethod.GET, string.Empty);
+            JsonClassesIva = SendHttpClientRequest<string>(clsDadosWordpress.wordpress_API + "taxes/classes", RequestMethod.GET, string.Empty);
             // Keeps the text after the first colon and drops the last character, unwrapping an
             // object of the form {"key":[...]}. For {"a":[1]} (length 9, colon at 4) it takes 3
             // characters from index 5, giving [1]. A response with no colon makes IndexOf return
             // -1, so the whole text minus its last character is kept.
-            JsonCategories = JsonCategories.Substring(JsonCategories.IndexOf(":") + 1, JsonCategories.Length - JsonCategories.IndexOf(":") - 2);
-            Tax_Class_List ListaTax_Classes = DeserializeJSon<Tax_Class_List>(JsonCategories);
+            JsonClassesIva = JsonClassesIva.Substring(JsonClassesIva.IndexOf(":") + 1, JsonClassesIva.Length - JsonClassesIva.IndexOf(":") - 2);
+            Tax_Class_List ListaTax_Classes = DeserializeJSon<Tax_Class_List>(JsonClassesIva);
 
             foreach (Tax_Class Tax_Classe in ListaTax_Classes)
             {
                 // The "standard" tax class is skipped and left on the site. Every other class in
                 // the response is deleted.
                 if (Tax_Classe.slug != "standard")
-                    Retorno = SendHttpClientRequest<string>(clsDadosWordpress.wordpress_API + "taxes/classes/" + Tax_Classe.slug, RequestMethod.DELETE, string.Empty);
+                    SendHttpClientRequest<string>(clsDadosWordpress.wordpress_API + "taxes/classes/" + Tax_Classe.slug, RequestMethod.DELETE, string.Empty);
             }
         }
 
@@ -274,24 +255,21 @@ namespace Drarotro.Wordpress.Extensibility
         /// </summary>
         private void ClearWoocommerceProducts()
         {
-            string JsonCategories = "";
-            string Retorno = "";
+            string JsonProdutos = "";
 
-            JsonCategories = SendHttpClientRequest<string>(clsDadosWordpress.wordpress_API + "products", RequestMethod.GET, string.Empty, new Dictionary<string, string> { { "filter[limit]", "-1" } });
-            JsonCategories = JsonCategories.Substring(JsonCategories.IndexOf(":") + 1, JsonCategories.Length - JsonCategories.IndexOf(":") - 2);
-            ProductList ListaProducts = DeserializeJSon<ProductList>(JsonCategories);
+            JsonProdutos = SendHttpClientRequest<string>(clsDadosWordpress.wordpress_API + "products", RequestMethod.GET, string.Empty, new Dictionary<string, string> { { "filter[limit]", "-1" } });
+            JsonProdutos = JsonProdutos.Substring(JsonProdutos.IndexOf(":") + 1, JsonProdutos.Length - JsonProdutos.IndexOf(":") - 2);
+            ProductList ListaProducts = DeserializeJSon<ProductList>(JsonProdutos);
 
-            foreach (Product Product in ListaProducts)
+            foreach (Product Produto in ListaProducts)
             {
-                Retorno = SendHttpClientRequest<string>(clsDadosWordpress.wordpress_API + "products/" + Product.id, RequestMethod.DELETE, string.Empty);
+                SendHttpClientRequest<string>(clsDadosWordpress.wordpress_API + "products/" + Produto.id, RequestMethod.DELETE, string.Empty);
             }
         }
 
         private void DeleteWoocommerceProduct(string id)
         {
-            string Retorno = "";
-
-            Retorno = SendHttpClientRequest<string>(clsDadosWordpress.wordpress_API + "products/" + id, RequestMethod.DELETE, string.Empty);
+            SendHttpClientRequest<string>(clsDadosWordpress.wordpress_API + "products/" + id, RequestMethod.DELETE, string.Empty);
         }
 
         /// <summary>
@@ -300,7 +278,6 @@ namespace Drarotro.Wordpress.Extensibility
         private void ClearWoocommerceProductCategories()
         {
             string JsonCategories = "";
-            string Retorno = "";
 
             JsonCategories = SendHttpClientRequest<string>(clsDadosWordpress.wordpress_API + "products/categories", RequestMethod.GET, string.Empty);
             JsonCategories = JsonCategories.Substring(JsonCategories.IndexOf(":") + 1, JsonCategories.Length - JsonCategories.IndexOf(":") - 2);
@@ -308,7 +285,7 @@ namespace Drarotro.Wordpress.Extensibility
 
             foreach (Product_Category Category in ListaCategorias)
             {
-                Retorno = SendHttpClientRequest<string>(clsDadosWordpress.wordpress_API + "products/categories/" + Category.id, RequestMethod.DELETE, string.Empty);
+                SendHttpClientRequest<string>(clsDadosWordpress.wordpress_API + "products/categories/" + Category.id, RequestMethod.DELETE, string.Empty);
             }
         }
 
@@ -317,16 +294,15 @@ namespace Drarotro.Wordpress.Extensibility
         /// </summary>
         private void ClearWoocommerceProductTags()
         {
-            string JsonCategories = "";
-            string Retorno = "";
+            string JsonTags = "";
 
-            JsonCategories = SendHttpClientRequest<string>(clsDadosWordpress.wordpress_API + "products/tags", RequestMethod.GET, string.Empty);
-            JsonCategories = JsonCategories.Substring(JsonCategories.IndexOf(":") + 1, JsonCategories.Length - JsonCategories.IndexOf(":") - 2);
-            ProductTagList ListaTags = DeserializeJSon<ProductTagList>(JsonCategories);
+            JsonTags = SendHttpClientRequest<string>(clsDadosWordpress.wordpress_API + "products/tags", RequestMethod.GET, string.Empty);
+            JsonTags = JsonTags.Substring(JsonTags.IndexOf(":") + 1, JsonTags.Length - JsonTags.IndexOf(":") - 2);
+            ProductTagList ListaTags = DeserializeJSon<ProductTagList>(JsonTags);
 
             foreach (Product_Tag Tag in ListaTags)
             {
-                Retorno = SendHttpClientRequest<string>(clsDadosWordpress.wordpress_API + "products/tags/" + Tag.id, RequestMethod.DELETE, string.Empty);
+                SendHttpClientRequest<string>(clsDadosWordpress.wordpress_API + "products/tags/" + Tag.id, RequestMethod.DELETE, string.Empty);
             }
         }
 
@@ -370,14 +346,12 @@ namespace Drarotro.Wordpress.Extensibility
         /// </summary>
         private void IntegrateBrand(BasBEMarca Marca, ref string Erros)
         {
-            string JsonCategories = "";
+            string JsonTag = "";
             string ID = "";
 
             // Erros is reset on entry and never filled here. Failures only reach the log.
             Erros = "";
-            StdBECampos Campos = new StdBECampos();
-
-            Campos = Marca.CamposUtil;
+            StdBECampos Campos = Marca.CamposUtil;
 
             foreach (StdBECampo Campo in Campos)
             {
@@ -396,14 +370,14 @@ namespace Drarotro.Wordpress.Extensibility
                 // that already has an id is neither updated nor re-posted.
                 if (ID.Length == 0 || ID == "0")
                 {
-                    JsonCategories = SendHttpClientRequest<Product_Tag>(clsDadosWordpress.wordpress_API + "products/tags", RequestMethod.POST, Tag);
+                    JsonTag = SendHttpClientRequest<Product_Tag>(clsDadosWordpress.wordpress_API + "products/tags", RequestMethod.POST, Tag);
                     // Same unwrapping as the GET calls: the text after the first colon, minus the
                     // final character, is parsed as the created tag.
-                    JsonCategories = JsonCategories.Substring(JsonCategories.IndexOf(":") + 1, JsonCategories.Length - JsonCategories.IndexOf(":") - 2);
-                    Product_Tag Tag1 = DeserializeJSon<Product_Tag>(JsonCategories);
+                    JsonTag = JsonTag.Substring(JsonTag.IndexOf(":") + 1, JsonTag.Length - JsonTag.IndexOf(":") - 2);
+                    Product_Tag TagCriada = DeserializeJSon<Product_Tag>(JsonTag);
 
                     // The new tag id is recorded against the brand code through the sync routine.
-                    ActualizaSyncWordpress("Marcas", Tag.name, Tag1.id.ToString(), "", "", "");
+                    ActualizaSyncWordpress("Marcas", Tag.name, TagCriada.id.ToString(), "", "", "");
                     DaLog("Marca Sincronizada - " + Tag.name);
                 }
             }
@@ -470,18 +444,18 @@ namespace Drarotro.Wordpress.Extensibility
             // code becomes an empty string.
             Query = string.Format(Query, (Familia ?? "").Replace("'", "''"));
 
-            StdBELista objListaFamilias = Motor.Consulta(Query);
+            StdBELista objListaSubFamilias = Motor.Consulta(Query);
 
-            objListaFamilias.NoInicio();
-            while (!objListaFamilias.NoFim())
+            objListaSubFamilias.NoInicio();
+            while (!objListaSubFamilias.NoFim())
             {
-                SubFamilia = Motor.Base.Familias.EditaSubFamilia((objListaFamilias.Valor(0).ToString()), Familia);
+                SubFamilia = Motor.Base.Familias.EditaSubFamilia((objListaSubFamilias.Valor(0).ToString()), Familia);
 
                 // The parent family's shop id is read from the Familias row; a family with no id
                 // stored yet gives 0.
-                IntegrateSubFamily(SubFamilia, Utils.FInt(objListaFamilias.Valor(1).ToString()), Familia, ref Erros);
+                IntegrateSubFamily(SubFamilia, Utils.FInt(objListaSubFamilias.Valor(1).ToString()), Familia, ref Erros);
 
-                objListaFamilias.Seguinte();
+                objListaSubFamilias.Seguinte();
             }
             CarregaLista("SubFamilias");
         }
@@ -496,9 +470,7 @@ namespace Drarotro.Wordpress.Extensibility
             string ID = "";
 
             Erros = "";
-            StdBECampos Campos = new StdBECampos();
-
-            Campos = Familia.CamposUtil;
+            StdBECampos Campos = Familia.CamposUtil;
 
             foreach (StdBECampo Campo in Campos)
             {
@@ -519,10 +491,10 @@ namespace Drarotro.Wordpress.Extensibility
                 {
                     JsonCategories = SendHttpClientRequest<Product_Category>(clsDadosWordpress.wordpress_API + "products/categories", RequestMethod.POST, Category);
                     JsonCategories = JsonCategories.Substring(JsonCategories.IndexOf(":") + 1, JsonCategories.Length - JsonCategories.IndexOf(":") - 2);
-                    Product_Category Category1 = DeserializeJSon<Product_Category>(JsonCategories);
+                    Product_Category CategoriaCriada = DeserializeJSon<Product_Category>(JsonCategories);
 
                     // The new category id is recorded against the family code.
-                    ActualizaSyncWordpress("Familias", Category.name, Category1.id.ToString(), "", "", "");
+                    ActualizaSyncWordpress("Familias", Category.name, CategoriaCriada.id.ToString(), "", "", "");
                     DaLog("Familia Sincronizada - " + Category.name);
                 }
             }
