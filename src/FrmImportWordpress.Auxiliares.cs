@@ -37,32 +37,27 @@ namespace Drarotro.Wordpress.Extensibility
             switch (Tipo)
             {
                 case "Anexos":
-                    SQL = "";
-                    SQL = SQL + "Update Anexos Set CDU_LinkWordpress='{0}' Where ID='{1}'";
+                    SQL = "Update Anexos Set CDU_LinkWordpress='{0}' Where ID='{1}'";
                     SQL = string.Format(SQL, SqlText(IDWordPress), SqlText(Codigo));
                     Utils.ExecutaSql(SQL);
                     break;
                 case "IVAClasse":
-                    SQL = "";
-                    SQL = SQL + "Update IVA Set CDU_IDWordpressClass='{0}' Where IVA='{1}'";
+                    SQL = "Update IVA Set CDU_IDWordpressClass='{0}' Where IVA='{1}'";
                     SQL = string.Format(SQL, SqlText(IDWordPress), SqlText(Codigo));
                     Utils.ExecutaSql(SQL);
                     break;
                 case "IVA":
-                    SQL = "";
-                    SQL = SQL + "Update IVA Set CDU_IDWORDPRESS='{0}' Where IVA='{1}'";
+                    SQL = "Update IVA Set CDU_IDWORDPRESS='{0}' Where IVA='{1}'";
                     SQL = string.Format(SQL, SqlText(IDWordPress), SqlText(Codigo));
                     Utils.ExecutaSql(SQL);
                     break;
                 case "AnexosDocumentosUpdate":
-                    SQL = "";
-                    SQL = SQL + "Update Anexos Set CDU_LinkWordpress='{0}' where Chave='{1}' AND Descricao='{2}' ";
+                    SQL = "Update Anexos Set CDU_LinkWordpress='{0}' where Chave='{1}' AND Descricao='{2}' ";
                     SQL = string.Format(SQL, SqlText(IDWordPress), SqlText(Codigo), SqlText(Codigo2));
                     Utils.ExecutaSql(SQL);
                     break;
                 case "AnexosImagensUpdate":
-                    SQL = "";
-                    SQL = SQL + "Update Anexos Set CDU_IDWordpress='{0}' , CDU_LinkWordpress='{1}' where Chave='{2}' AND Descricao='{3}' AND FicheiroOrig='{4}' ";
+                    SQL = "Update Anexos Set CDU_IDWordpress='{0}' , CDU_LinkWordpress='{1}' where Chave='{2}' AND Descricao='{3}' AND FicheiroOrig='{4}' ";
                     // The arguments do not follow the parameter names here: Codigo holds the link,
                     // Password holds the key, Codigo2 the description and AltText the original
                     // file name.
@@ -70,17 +65,15 @@ namespace Drarotro.Wordpress.Extensibility
                     Utils.ExecutaSql(SQL);
                     break;
                 case "Artigo":
-                    SQL = "";
-                    SQL = SQL + "Update Artigo Set CDU_IDWordPress='{0}' Where Artigo='{1}'";
+                    SQL = "Update Artigo Set CDU_IDWordPress='{0}' Where Artigo='{1}'";
                     SQL = string.Format(SQL, SqlText(IDWordPress), SqlText(Codigo));
                     Utils.ExecutaSql(SQL);
 
-                    SQL = "";
                     // Adds a tracking row only when none exists yet for this article; the LEFT
                     // JOIN with the IS NULL test keeps a second call from inserting a duplicate.
                     // The insert must run before the version update below, which uses an inner
                     // join and would change nothing without the row.
-                    SQL = SQL + "	INSERT INTO [dbo].[TDU_SyncWordpress](CDU_Tabela, CDU_Codigo, CDU_VersaoUltAct) ";
+                    SQL = "	INSERT INTO [dbo].[TDU_SyncWordpress](CDU_Tabela, CDU_Codigo, CDU_VersaoUltAct) ";
                     SQL = SQL + "	Select Distinct 'Artigo', Artigo, NULL ";
                     SQL = SQL + "	From Artigo WITH (NOLOCK) ";
                     SQL = SQL + "	LEFT JOIN [dbo].[TDU_SyncWordpress] TDU WITH (NOLOCK) on Artigo.Artigo=Tdu.CDU_Codigo AND TDU.CDU_Tabela='Artigo' ";
@@ -88,12 +81,11 @@ namespace Drarotro.Wordpress.Extensibility
                     SQL = string.Format(SQL, SqlText(Codigo));
                     Utils.ExecutaSql(SQL);
 
-                    SQL = "";
                     // Stores the row version as hex text, e.g. an 8-byte rowversion becomes
                     // '0x00000000000007D1' (style 1 keeps the 0x prefix), so later runs can
                     // compare it with the current version to spot records changed since the last
                     // push.
-                    SQL = SQL + "Update TDU_SyncWordpress Set CDU_VersaoUltAct=CONVERT(NVARCHAR(MAX), CONVERT(BINARY(8), Artigo.VersaoUltAct), 1)  ";
+                    SQL = "Update TDU_SyncWordpress Set CDU_VersaoUltAct=CONVERT(NVARCHAR(MAX), CONVERT(BINARY(8), Artigo.VersaoUltAct), 1)  ";
                     SQL = SQL + "From TDU_SyncWordpress INNER JOIN Artigo ON Artigo.Artigo=TDU_SyncWordpress.CDU_Codigo AND TDU_SyncWordpress.CDU_Tabela='Artigo' ";
                     SQL = SQL + "AND Artigo.Artigo='{0}' ";
                     SQL = string.Format(SQL, SqlText(Codigo));
@@ -104,22 +96,19 @@ namespace Drarotro.Wordpress.Extensibility
                     // overwrites it. Password must not be null, or Trim throws.
                     if (Password.Trim().Length == 0)
                     {
-                        SQL = "";
-                        SQL = SQL + "Update Clientes Set CDU_IDWordPress='{0}' Where Cliente='{1}'";
+                        SQL = "Update Clientes Set CDU_IDWordPress='{0}' Where Cliente='{1}'";
                         SQL = string.Format(SQL, SqlText(IDWordPress), SqlText(Codigo));
                     }
                     else
                     {
-                        SQL = "";
-                        SQL = SQL + "Update Clientes Set CDU_IDWordPress='{0}', CDU_PasswordWordPress='{1}' Where Cliente='{2}'";
+                        SQL = "Update Clientes Set CDU_IDWordPress='{0}', CDU_PasswordWordPress='{1}' Where Cliente='{2}'";
                         SQL = string.Format(SQL, SqlText(IDWordPress), SqlText(Password), SqlText(Codigo));
                     }
                     Utils.ExecutaSql(SQL);
 
-                    SQL = "";
                     // Same insert-then-update order as for articles: the tracking row has to exist
                     // before its version can be written.
-                    SQL = SQL + "	INSERT INTO [dbo].[TDU_SyncWordpress](CDU_Tabela, CDU_Codigo, CDU_VersaoUltAct) ";
+                    SQL = "	INSERT INTO [dbo].[TDU_SyncWordpress](CDU_Tabela, CDU_Codigo, CDU_VersaoUltAct) ";
                     SQL = SQL + "	Select Distinct 'Clientes', Cliente, NULL ";
                     SQL = SQL + "	From Clientes WITH (NOLOCK) ";
                     SQL = SQL + "	LEFT JOIN [dbo].[TDU_SyncWordpress] TDU WITH (NOLOCK) on Clientes.Cliente=Tdu.CDU_Codigo AND TDU.CDU_Tabela='Clientes' ";
@@ -127,22 +116,19 @@ namespace Drarotro.Wordpress.Extensibility
                     SQL = string.Format(SQL, SqlText(Codigo));
                     Utils.ExecutaSql(SQL);
 
-                    SQL = "";
-                    SQL = SQL + "Update TDU_SyncWordpress Set CDU_VersaoUltAct=CONVERT(NVARCHAR(MAX), CONVERT(BINARY(8), Clientes.VersaoUltAct), 1)  ";
+                    SQL = "Update TDU_SyncWordpress Set CDU_VersaoUltAct=CONVERT(NVARCHAR(MAX), CONVERT(BINARY(8), Clientes.VersaoUltAct), 1)  ";
                     SQL = SQL + "From TDU_SyncWordpress INNER JOIN Clientes ON Clientes.Cliente=TDU_SyncWordpress.CDU_Codigo AND TDU_SyncWordpress.CDU_Tabela='Clientes' ";
                     SQL = SQL + "AND Clientes.Cliente='{0}' ";
                     SQL = string.Format(SQL, SqlText(Codigo));
                     Utils.ExecutaSql(SQL);
                     break;
                 case "EntidadesExternas":
-                    SQL = "";
-                    SQL = SQL + "Update EntidadesExternas Set CDU_IDWordPress='{0}' Where Entidade='{1}'";
+                    SQL = "Update EntidadesExternas Set CDU_IDWordPress='{0}' Where Entidade='{1}'";
                     SQL = string.Format(SQL, SqlText(IDWordPress), SqlText(Codigo));
                     Utils.ExecutaSql(SQL);
 
-                    SQL = "";
                     // Same insert-then-update order as for articles, keyed by entity code.
-                    SQL = SQL + "	INSERT INTO [dbo].[TDU_SyncWordpress](CDU_Tabela, CDU_Codigo, CDU_VersaoUltAct) ";
+                    SQL = "	INSERT INTO [dbo].[TDU_SyncWordpress](CDU_Tabela, CDU_Codigo, CDU_VersaoUltAct) ";
                     SQL = SQL + "	Select Distinct 'EntidadesExternas', Entidade, NULL ";
                     SQL = SQL + "	From EntidadesExternas WITH (NOLOCK) ";
                     SQL = SQL + "	LEFT JOIN [dbo].[TDU_SyncWordpress] TDU WITH (NOLOCK) on EntidadesExternas.Entidade=Tdu.CDU_Codigo AND TDU.CDU_Tabela='EntidadesExternas' ";
@@ -150,34 +136,29 @@ namespace Drarotro.Wordpress.Extensibility
                     SQL = string.Format(SQL, SqlText(Codigo));
                     Utils.ExecutaSql(SQL);
 
-                    SQL = "";
-                    SQL = SQL + "Update TDU_SyncWordpress Set CDU_VersaoUltAct=CONVERT(NVARCHAR(MAX), CONVERT(BINARY(8), EntidadesExternas.VersaoUltAct), 1)  ";
+                    SQL = "Update TDU_SyncWordpress Set CDU_VersaoUltAct=CONVERT(NVARCHAR(MAX), CONVERT(BINARY(8), EntidadesExternas.VersaoUltAct), 1)  ";
                     SQL = SQL + "From TDU_SyncWordpress INNER JOIN EntidadesExternas ON EntidadesExternas.Entidade=TDU_SyncWordpress.CDU_Codigo AND TDU_SyncWordpress.CDU_Tabela='EntidadesExternas' ";
                     SQL = SQL + "AND EntidadesExternas.Entidade='{0}' ";
                     SQL = string.Format(SQL, SqlText(Codigo));
                     Utils.ExecutaSql(SQL);
                     break;
                 case "Familias":
-                    SQL = "";
-                    SQL = SQL + "Update Familias Set CDU_IDWordPress='{0}' Where Familia='{1}'";
+                    SQL = "Update Familias Set CDU_IDWordPress='{0}' Where Familia='{1}'";
                     SQL = string.Format(SQL, SqlText(IDWordPress), SqlText(Codigo));
                     Utils.ExecutaSql(SQL);
                     break;
                 case "SubFamilias":
-                    SQL = "";
-                    SQL = SQL + "Update SubFamilias Set CDU_IDWordPress='{0}' Where SubFamilia='{1}' AND Familia='{2}'";
+                    SQL = "Update SubFamilias Set CDU_IDWordPress='{0}' Where SubFamilia='{1}' AND Familia='{2}'";
                     SQL = string.Format(SQL, SqlText(IDWordPress), SqlText(Codigo), SqlText(Codigo2));
                     Utils.ExecutaSql(SQL);
                     break;
                 case "Marcas":
-                    SQL = "";
-                    SQL = SQL + "Update Marcas Set CDU_IDWordPress='{0}' Where Marca='{1}'";
+                    SQL = "Update Marcas Set CDU_IDWordPress='{0}' Where Marca='{1}'";
                     SQL = string.Format(SQL, SqlText(IDWordPress), SqlText(Codigo));
                     Utils.ExecutaSql(SQL);
                     break;
                 case "CabecDoc":
-                    SQL = "";
-                    SQL = SQL + "Update CabecDoc Set CDU_IDWordPress='{0}' Where ID='{1}'";
+                    SQL = "Update CabecDoc Set CDU_IDWordPress='{0}' Where ID='{1}'";
                     SQL = string.Format(SQL, SqlText(IDWordPress), SqlText(Codigo));
                     Utils.ExecutaSql(SQL);
                     break;
@@ -195,15 +176,15 @@ namespace Drarotro.Wordpress.Extensibility
             String Err = MensagemErro;
             try {
                // Each of these two steps drops the text up to and including the first colon, plus
-               // the last character. For example "A: B: [json]}" becomes " B: [json]" and then "
-               // [json]".
+               // the last character. For example "A: B: [json]}}" becomes " B: [json]}" and then
+               // " [json]".
                Err = Err.Substring(Err.IndexOf(':') + 1, Err.Length - Err.IndexOf(':') - 2);
                Err = Err.Substring(Err.IndexOf(':') + 1, Err.Length - Err.IndexOf(':') - 2);
                // Keeps what follows the first '['; if there is none, IndexOf gives -1 and the
                // whole string is kept.
                Err = Err.Substring(Err.IndexOf('[') + 1);
 
-               // Remove ])
+               // Keeps the text before the first ']'.
                Err = Err.Substring(0, Err.IndexOf(']'));
 
                // Any failure while cutting or parsing, such as a missing ']' or a string that is

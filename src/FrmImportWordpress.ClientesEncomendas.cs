@@ -150,10 +150,8 @@ namespace Drarotro.Wordpress.Extensibility
             // Cleared on every call, so errors from one client do not carry over to the next.
             Erros = "";
 
-            StdBECampos Listacampos = new StdBECampos();
+            StdBECampos Listacampos = Cliente.CamposUtil;
             BasBE100.BasBEContacto contacto = new BasBE100.BasBEContacto();
-
-            Listacampos = Cliente.CamposUtil;
 
             foreach (StdBECampo campo in Listacampos)
             {
@@ -230,7 +228,7 @@ namespace Drarotro.Wordpress.Extensibility
                     if (CDU_WordPressId.Length > 0 && CDU_WordPressId != "0")
                     {
                         //O CAMPO ESTÁ PREENCHIDO, ENTÃO FAZ O UPDATE - SE NÃO EXISTIR NO WORDPRESS, VAI DAR ERRO
-                        jsonResult = SendHttpClientRequest<Customer>(clsDadosWordpress.wordpress_API + "customers/" + CDU_WordPressId.ToString(), RequestMethod.POST, objCustomer);
+                        jsonResult = SendHttpClientRequest<Customer>(clsDadosWordpress.wordpress_API + "customers/" + CDU_WordPressId, RequestMethod.POST, objCustomer);
                         // A failed request returns null and has already been logged.
                         if (jsonResult != null)
                         {
@@ -247,18 +245,17 @@ namespace Drarotro.Wordpress.Extensibility
                         // this throws and the catch below logs it.
                         jsonResult = jsonResult.Substring(jsonResult.IndexOf(':') + 1, jsonResult.Length - jsonResult.IndexOf(':') - 2);
 
-                        Customer deserializado = new Customer();
-                        deserializado = (Customer)DeserializeJSon<Customer>(jsonResult);
+                        Customer deserializado = DeserializeJSon<Customer>(jsonResult);
 
                         // Only on creation are the new site ID and the generated password
                         // recorded.
-                        ActualizaSyncWordpress("Clientes", objCustomer.username, deserializado.id.ToString(), objCustomer.password.ToString(), "", "");
+                        ActualizaSyncWordpress("Clientes", objCustomer.username, deserializado.id.ToString(), objCustomer.password, "", "");
                         DaLog("Cliente Sincronizado - " + objCustomer.username);
                     }
                 }
                 catch (Exception e)
                 {
-                    DaLog("Ocorreu um Erro - Cliente - " + objCustomer.username + " - " + TrataErro(e.Message.ToString()));
+                    DaLog("Ocorreu um Erro - Cliente - " + objCustomer.username + " - " + TrataErro(e.Message));
                 }
             }
         }
@@ -271,7 +268,7 @@ namespace Drarotro.Wordpress.Extensibility
             DaLog(" ***************** Sincronização de Encomendas - Inicializada ***************** ");
 
             string jsonResult = "";
-            string CDU_PreencheBD = "";
+            string TipoDocExistente = "";
 
             try
             {
@@ -279,16 +276,16 @@ namespace Drarotro.Wordpress.Extensibility
                 // Same unwrapping as for customers. {"orders":[...]} becomes [...] before it is
                 // read as an OrderList.
                 jsonResult = jsonResult.Substring(jsonResult.IndexOf(':') + 1, jsonResult.Length - jsonResult.IndexOf(':') - 2);
-                OrderList listOrders = (OrderList)DeserializeJSon<OrderList>(jsonResult);
+                OrderList listOrders = DeserializeJSon<OrderList>(jsonResult);
 
                 foreach (Order item in listOrders)
                 {
                     // An existing document carrying this order's ID means the order was already
                     // imported, so it is skipped. No row gives an empty result.
-                    CDU_PreencheBD = string.Format("select isnull(tipodoc,'') as Result from CabecDoc where CDU_IDWordPress='{0}'", item.id.ToString());
-                    CDU_PreencheBD = DaValorAtributo(CDU_PreencheBD);
+                    TipoDocExistente = string.Format("select isnull(tipodoc,'') as Result from CabecDoc where CDU_IDWordPress='{0}'", item.id.ToString());
+                    TipoDocExistente = DaValorAtributo(TipoDocExistente);
 
-                    if (CDU_PreencheBD.Trim().Length == 0)
+                    if (TipoDocExistente.Trim().Length == 0)
                     {
                         // With the box ticked, only processing or completed orders are imported.
                         // Unticked, every status is imported.
@@ -306,7 +303,7 @@ namespace Drarotro.Wordpress.Extensibility
                             {
                                 // A failing order is only logged, so the remaining orders are
                                 // still processed.
-                                DaLog(e.Message.ToString());
+                                DaLog(e.Message);
                             }
                         }
                     }
@@ -314,7 +311,7 @@ namespace Drarotro.Wordpress.Extensibility
             }
             catch (Exception e)
             {
-                DaLog("Erro ao Sincronizar Encomendas - " + e.Message.ToString());
+                DaLog("Erro ao Sincronizar Encomendas - " + e.Message);
             }
             
             DaLog(" ***************** Sincronização de Encomendas - Finalizada ***************** ");
@@ -357,7 +354,7 @@ namespace Drarotro.Wordpress.Extensibility
         {
             string Cliente = "";
             string sql = "";
-            string r = "";
+            string Avisos = "";
 
             string ClienteDefWeb = Motor.Vendas.Params.ClienteVD;
             bool ivaIncluido = false;
@@ -389,8 +386,8 @@ namespace Drarotro.Wordpress.Extensibility
                 saleDocHeader.Tipodoc = clsDadosWordpress.TipoDoc;
 
                 //VALIDA SERIE
-                if (clsDadosWordpress.SerieDoc.ToString().Length > 0
-                    && Motor.Base.Series.Existe("V", clsDadosWordpress.TipoDoc.ToString(), clsDadosWordpress.SerieDoc.ToString()))
+                if (clsDadosWordpress.SerieDoc.Length > 0
+                    && Motor.Base.Series.Existe("V", clsDadosWordpress.TipoDoc, clsDadosWordpress.SerieDoc))
                 {
                     saleDocHeader.Serie = clsDadosWordpress.SerieDoc;
                 }
@@ -520,8 +517,7 @@ namespace Drarotro.Wordpress.Extensibility
                         cargaDescarga.EntidadeDescarga = saleDocHeader.Entidade;
                         cargaDescarga.UsaMoradaAlternativaEntrega = false;
 
-                        InvBE100.InvBEArmazem infoArmazem = new InvBE100.InvBEArmazem();
-                        infoArmazem = Motor.Inventario.Armazens.Edita(armazem);
+                        InvBE100.InvBEArmazem infoArmazem = Motor.Inventario.Armazens.Edita(armazem);
 
                         cargaDescarga.MoradaCarga = infoArmazem.Morada;
                         cargaDescarga.CodPostalCarga = infoArmazem.CodigoPostal;
@@ -542,7 +538,7 @@ namespace Drarotro.Wordpress.Extensibility
 
 
                     //INSERE PORTES DE ENVIO COMO LINHA ESPECIAL
-                    if (WPEncomenda.total_shipping != (decimal)0.00)
+                    if (WPEncomenda.total_shipping != 0m)
                     {
                         double valorFrete = (double)WPEncomenda.total_shipping;
 
@@ -569,18 +565,18 @@ namespace Drarotro.Wordpress.Extensibility
                     Motor.Vendas.Documentos.CalculaValoresTotais(saleDocHeader);
                     try
                     {
-                        Motor.Vendas.Documentos.Actualiza(saleDocHeader, ref r);
+                        Motor.Vendas.Documentos.Actualiza(saleDocHeader, ref Avisos);
 
                         // A non-empty message from saving is a warning; the document was still
                         // saved.
-                        if (r != "") r = " - Aviso - " + r;
+                        if (Avisos != "") Avisos = " - Aviso - " + Avisos;
 
                         ActualizaSyncWordpress("CabecDoc", saleDocHeader.ID, WPEncomenda.id.ToString(), "", "", "");
-                        DaLog("Criação de Encomenda (" + saleDocHeader.Tipodoc + " " + saleDocHeader.Serie + "/" + saleDocHeader.NumDoc + ") " + r);
+                        DaLog("Criação de Encomenda (" + saleDocHeader.Tipodoc + " " + saleDocHeader.Serie + "/" + saleDocHeader.NumDoc + ") " + Avisos);
                     }
                     catch (Exception e)
                     {
-                        DaLog("Criação de Encomenda - Erro na Criação - " + TrataErro(e.Message.ToString()));
+                        DaLog("Criação de Encomenda - Erro na Criação - " + TrataErro(e.Message));
                     }
                 }
                 else
@@ -643,25 +639,25 @@ namespace Drarotro.Wordpress.Extensibility
                     if (e.Response != null)
                         DaLog("Erro ao recolher info do site - " + GetStreamContent(e.Response.GetResponseStream(), e.Response.ContentType.Split('=').ElementAtOrDefault(1) ?? "UTF-8"));
                     else
-                        DaLog("Erro ao recolher info do site - " + e.Message.ToString());
+                        DaLog("Erro ao recolher info do site - " + e.Message);
                 }
                 else
                 {
-                    DaLog("Erro ao recolher info do site - " + e.Message.ToString());
+                    DaLog("Erro ao recolher info do site - " + e.Message);
                 }
 
-                // Errors with an HTTP reply are logged and null is returned.
+                // Web errors, with or without a reply, are logged and null is returned.
                 return null;
             }
             catch (Exception e)
             {
                 // Any other error is logged the same way and null is returned.
-                DaLog("Erro ao recolher info do site - " + e.Message.ToString());
+                DaLog("Erro ao recolher info do site - " + e.Message);
                 return null;
             }
         }
 
-        private bool AcceptAllCertifications(object sender, X509Certificate certificate, X509Chain chain, SslPolicyErrors sslPolicyErrors)
+        private bool CertificadoValido(object sender, X509Certificate certificate, X509Chain chain, SslPolicyErrors sslPolicyErrors)
         {
             return sslPolicyErrors == SslPolicyErrors.None;
         }

@@ -21,8 +21,7 @@ namespace Drarotro.Wordpress.Extensibility
     {
         void DaDadosWordPress()
         {
-            string Sql = "";
-            Sql = "select * From TDU_ConfigWordpress ";
+            string Sql = "select * From TDU_ConfigWordpress ";
             StdBELista Dados = Motor.Consulta(Sql);
             Dados.NoInicio();
             clsDadosWordpress = IntegrationService.clsDadosWordPress;

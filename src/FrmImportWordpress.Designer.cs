@@ -21,8 +21,8 @@ namespace Drarotro.Wordpress.Extensibility
     public partial class FrmImportWordpress : Form
     {
         /// <summary>
-        /// Builds the window with every sync option checked by default; the clear-all-synced button
-        /// starts hidden, and layout stays suspended until every control is added.
+        /// Builds the window with every sync option checked by default; layout stays suspended
+        /// until every control is added.
         /// </summary>
         private void InitializeComponent()
         {

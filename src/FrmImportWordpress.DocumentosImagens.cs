@@ -24,7 +24,6 @@ namespace Drarotro.Wordpress.Extensibility
             Globals.Wordpress.DownloadList clsFicheiros = new Globals.Wordpress.DownloadList();
 
             string StrSQL = "";
-            int IndexImagem = 0;
 
             if (chkLogCompleto.Checked) DaLog("Importação de Documentos do Artigo: " + Produto.sku);
 
@@ -59,9 +58,6 @@ namespace Drarotro.Wordpress.Extensibility
 
                 StrExtensao = Path.GetExtension(StrNomeficheiro);
 
-                // This counter is never read in this method; the position only matters for images.
-                IndexImagem = IndexImagem + 1;
-
                 // Each attachment fails on its own: an exception is logged and the loop moves on
                 // to the next row, so one bad file does not stop the product.
                 try
@@ -92,7 +88,7 @@ namespace Drarotro.Wordpress.Extensibility
                         if (File.Exists(StrFicheiro))
                         {
                             // Create a byte array of file stream length
-                            byte[] images = System.IO.File.ReadAllBytes(StrFicheiro);
+                            byte[] DadosFicheiro = System.IO.File.ReadAllBytes(StrFicheiro);
                             // Only these three families get a MIME type; the query already limits
                             // the rows to them, so the empty default is not reached by matching
                             // names.
@@ -117,7 +113,7 @@ namespace Drarotro.Wordpress.Extensibility
 
                             JoeBlogs.MediaObjectInfo info = WordPress.NewMediaObject(new JoeBlogs.MediaObject
                             {
-                                Bits = images,
+                                Bits = DadosFicheiro,
                                 Name = StrNomeficheiro,
                                 Type = StrMimeType
                             });
@@ -142,7 +138,7 @@ namespace Drarotro.Wordpress.Extensibility
                 }
                 catch (Exception Erro)
                 {
-                    DaLog(String.Format("Ocorreu um Erro - Importação de Documentos - Artigo '{0}' - Documento '{1}' - {2}", Produto.sku, StrFicheiro, TrataErro(Erro.Message.ToString())));
+                    DaLog(String.Format("Ocorreu um Erro - Importação de Documentos - Artigo '{0}' - Documento '{1}' - {2}", Produto.sku, StrFicheiro, TrataErro(Erro.Message)));
 
                 }
 
@@ -184,19 +180,19 @@ namespace Drarotro.Wordpress.Extensibility
                 Globals.Wordpress.Image clsImagem = new Globals.Wordpress.Image();
 
                 string StrCaminho = "";
-                string StrFicheiro = "";
+                string StrIDAnexo = "";
                 string StrMimeType = "";
                 string StrNomeficheiro = "";
                 string StrLink = "";
-                string StrID = "";
+                string StrIDWordpress = "";
                 string StrExtensao = "";
 
                 StrNomeficheiro = rs.Valor(1).ToString();
-                StrFicheiro = rs.Valor("id").ToString();
+                StrIDAnexo = rs.Valor("id").ToString();
                 StrLink = rs.Valor("CDU_LinkWordpress").ToString();
                 // CDU_IDWordpress defaults to '0' in the query, so the Convert.ToInt32 below gets
                 // "0" when the column is null.
-                StrID = rs.Valor("CDU_IDWordpress").ToString();
+                StrIDWordpress = rs.Valor("CDU_IDWordpress").ToString();
 
                 StrExtensao = Path.GetExtension(StrNomeficheiro);
                 try
@@ -210,7 +206,7 @@ namespace Drarotro.Wordpress.Extensibility
                         // positions can have gaps: rows 0, 1 and 2 with row 1 missing give
                         // positions 0 and 2.
                         clsImagem.position = IndexImagem;
-                        clsImagem.id = Convert.ToInt32(StrID);
+                        clsImagem.id = Convert.ToInt32(StrIDWordpress);
                         clsListaImagens.Add(clsImagem);
                     }
                     else
@@ -218,7 +214,7 @@ namespace Drarotro.Wordpress.Extensibility
 
                         JoeBlogs.WordPressWrapper WordPress = new JoeBlogs.WordPressWrapper(clsDadosWordpress.wordpress_url + "xmlrpc.php", clsDadosWordpress.UserAdmin, clsDadosWordpress.PasswordAdmin);
 
-                        StrCaminho = Motor.DSO.Plat.RegistryDrarotro.DaPercursoDadosEx("GCP", "Default") + @"\ANEXOS\" + StrFicheiro + StrExtensao;
+                        StrCaminho = Motor.DSO.Plat.RegistryDrarotro.DaPercursoDadosEx("GCP", "Default") + @"\ANEXOS\" + StrIDAnexo + StrExtensao;
                         // The doubled separator is collapsed only when the path does not start
                         // with a backslash, so a UNC prefix like \\server keeps its leading pair.
                         if (StrCaminho.Substring(0, 1) != @"\")
@@ -271,7 +267,7 @@ namespace Drarotro.Wordpress.Extensibility
                 }
                 catch (Exception Erro)
                 {
-                    DaLog(String.Format("Ocorreu um Erro - Importação de Imagens - Artigo '{0}' - Imagem '{1}' - {2}", Produto.sku, StrCaminho, TrataErro(Erro.Message.ToString())));
+                    DaLog(String.Format("Ocorreu um Erro - Importação de Imagens - Artigo '{0}' - Imagem '{1}' - {2}", Produto.sku, StrCaminho, TrataErro(Erro.Message)));
 
                 }
 
@@ -287,24 +283,18 @@ namespace Drarotro.Wordpress.Extensibility
 
         }
         /// <summary>
-        /// Uploads a file to FTPAddress + DesinationFile and returns FTPWebSite + DesinationFile as
+        /// Uploads a file to FTPAddress + DestinationFile and returns FTPWebSite + DestinationFile as
         /// the public URL. Both settings must end with the separator the name needs. On any error
         /// it logs and returns "", never throws.
         /// </summary>
-        private string UploadFiletoFTP(string OriginalFile, string DesinationFile)
+        private string UploadFiletoFTP(string OriginalFile, string DestinationFile)
 		{
             string result = "";
 			try
 			{
-                string DestinationDir = clsDadosWordpress.FTPAddress + DesinationFile;
+                var FicheiroAtualizar = Plataforma.Ficheiros.DaLocalizacaoFicheiro(OriginalFile);
 
-                var FicheiroAtualizar = Path.GetFileName(OriginalFile);
-
-                // Replaces the bare file name taken just above; only the platform-resolved
-                // location is read.
-                FicheiroAtualizar = Plataforma.Ficheiros.DaLocalizacaoFicheiro(OriginalFile);
-
-                string UploadPath = DestinationDir;
+                string UploadPath = clsDadosWordpress.FTPAddress + DestinationFile;
                 FtpWebRequest reqFTP;
 
                 reqFTP = (FtpWebRequest)FtpWebRequest.Create(UploadPath);
@@ -314,17 +304,17 @@ namespace Drarotro.Wordpress.Extensibility
                 reqFTP.UseBinary = true;
                 reqFTP.Method = WebRequestMethods.Ftp.UploadFile;
                 reqFTP.Credentials = new NetworkCredential(clsDadosWordpress.FTPLogin, clsDadosWordpress.FTPPassword);
-                byte[] b = System.IO.File.ReadAllBytes(FicheiroAtualizar);
+                byte[] DadosFicheiro = System.IO.File.ReadAllBytes(FicheiroAtualizar);
                 // The whole file is read into memory and its size is declared before the request
                 // stream opens.
-                reqFTP.ContentLength = b.Length;
+                reqFTP.ContentLength = DadosFicheiro.Length;
                 using (Stream s = reqFTP.GetRequestStream())
-                    s.Write(b, 0, b.Length);
+                    s.Write(DadosFicheiro, 0, DadosFicheiro.Length);
                 // Closing the request stream sends the data; the server's final reply is then read,
                 // so a refusal that only shows there is caught here.
                 reqFTP.GetResponse().Close();
 
-                result = clsDadosWordpress.FTPWebSite + DesinationFile;
+                result = clsDadosWordpress.FTPWebSite + DestinationFile;
 			}
 			catch (Exception Erro)
 			{

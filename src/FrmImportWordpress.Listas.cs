@@ -64,9 +64,9 @@ namespace Drarotro.Wordpress.Extensibility
                     // The header follows the configured name even when ColunaValida rejected it
                     // and the column shows empty values.
                     if (clsDadosWordpress.TabelaPVP.Length > 0)
-                        this.LstArtigos.Columns[5].HeaderText = clsDadosWordpress.TabelaPVP; 
+                        this.ArtigoPVP.HeaderText = clsDadosWordpress.TabelaPVP; 
                     if (clsDadosWordpress.TabelaPVPPromo.Length > 0)
-                        this.LstArtigos.Columns[6].HeaderText = clsDadosWordpress.TabelaPVPPromo;
+                        this.ArtigoPVPPromo.HeaderText = clsDadosWordpress.TabelaPVPPromo;
 
                     break;
 
@@ -76,13 +76,13 @@ namespace Drarotro.Wordpress.Extensibility
                     sql += " Where isnull(CDU_IDWordpress,'0')<>'0'";
                     sql += " order by Familia";
 
-                    StdBELista dtFamilias1 = Motor.Consulta(sql);
+                    StdBELista dtFamilias = Motor.Consulta(sql);
                     LstFamilias.Rows.Clear();
-                    dtFamilias1.NoInicio();
-                    while (!dtFamilias1.NoFim())
+                    dtFamilias.NoInicio();
+                    while (!dtFamilias.NoFim())
                     {
-                        LstFamilias.Rows.Add(dtFamilias1.Valor(0).ToString(), dtFamilias1.Valor(1).ToString());
-                        dtFamilias1.Seguinte();
+                        LstFamilias.Rows.Add(dtFamilias.Valor(0).ToString(), dtFamilias.Valor(1).ToString());
+                        dtFamilias.Seguinte();
                     }
 
                     break;

@@ -35,8 +35,7 @@ namespace Drarotro.Wordpress.Extensibility
             string Retorno = "";
             string CDU_IDWordpress = "";
             Erros = "";
-            StdBECampos Campos = new StdBECampos();
-            Campos = Artigo.CamposUtil;
+            StdBECampos Campos = Artigo.CamposUtil;
 
             // The stored remote id decides below whether the product is updated or created. An
             // empty value or "0" means it has not been sent yet.
@@ -116,10 +115,11 @@ namespace Drarotro.Wordpress.Extensibility
                         ProdutoWooCommerce.regular_price = Convert.ToDecimal(ArtigoMoeda.PVP1);
                         break;
                 }
-                // When a separate promotional table is configured, price is overwritten with the
-                // promotional value and sale_price is set; regular_price keeps the base table
-                // value. For example, with PVP1 at 10 and PVP2 at 8 as promo, regular_price is 10
-                // and price and sale_price are 8.
+                // When the promotional table differs from the base one (an empty or unknown name
+                // falls back to PVP1), price is overwritten with the promotional value and
+                // sale_price is set; regular_price keeps the base table value. For example, with
+                // PVP1 at 10 and PVP2 at 8 as promo, regular_price is 10 and price and sale_price
+                // are 8.
                 if (clsDadosWordpress.TabelaPVP != clsDadosWordpress.TabelaPVPPromo)
                 {
                     switch (clsDadosWordpress.TabelaPVPPromo)
@@ -158,8 +158,6 @@ namespace Drarotro.Wordpress.Extensibility
             if (clsDadosWordpress.IntegraStocks)
             {
                 ProdutoWooCommerce.managing_stock = true;
-                ProdutoWooCommerce.managing_stock = true;
-                ProdutoWooCommerce.managing_stock = true;
                 ProdutoWooCommerce.stock_quantity = Artigo.StkActual;
             }
             else
@@ -190,24 +188,21 @@ namespace Drarotro.Wordpress.Extensibility
                 {
                     // The family and subfamily ids are sent as plain ints inside the categories
                     // list.
-                    List<int> idFamiliaList = new List<int> { IDFamilia, IDSubFamilia };                    
-                    List<Object> myObjectList = idFamiliaList.Cast<Object>().ToList();
-                    ProdutoWooCommerce.categories = myObjectList; 
+                    List<int> idFamiliaList = new List<int> { IDFamilia, IDSubFamilia };
+                    ProdutoWooCommerce.categories = idFamiliaList.Cast<Object>().ToList();
                 }
                 else
                 {
                     List<int> idFamiliaList = new List<int> { IDFamilia };
-                    List<Object> myObjectList = idFamiliaList.Cast<Object>().ToList();
-                    ProdutoWooCommerce.categories = myObjectList;
+                    ProdutoWooCommerce.categories = idFamiliaList.Cast<Object>().ToList();
                 }                
             }
 
             if (IDMarca != 0)
             {
                 List<int> idMarcaList = new List<int> { IDMarca };
-                List<Object> myObjectList = idMarcaList.Cast<Object>().ToList(); 
                 // The brand id is sent as a product tag.
-                ProdutoWooCommerce.tags = myObjectList;
+                ProdutoWooCommerce.tags = idMarcaList.Cast<Object>().ToList();
             }
             ProdutoWooCommerce.weight = Artigo.Peso.ToString();
 
@@ -217,8 +212,7 @@ namespace Drarotro.Wordpress.Extensibility
             {
                 if (Utils.FBool(Motor.Base.Artigos.DaValorAtributo(Artigo.ArtigoSubstituto,"CDU_ExportaWordpress")))
                 {
-                    int ID_Wordpress = 0;
-                    ID_Wordpress = Utils.FInt(Motor.Base.Artigos.DaValorAtributo(Artigo.ArtigoSubstituto, "CDU_IDWORDPRESS"));
+                    int ID_Wordpress = Utils.FInt(Motor.Base.Artigos.DaValorAtributo(Artigo.ArtigoSubstituto, "CDU_IDWORDPRESS"));
                     if (ID_Wordpress != 0)
                     {
                         List<int> Substituto_IdsList = new List<int> { ID_Wordpress };
@@ -233,8 +227,7 @@ namespace Drarotro.Wordpress.Extensibility
             {
                 if (Utils.FBool(Motor.Base.Artigos.DaValorAtributo(Artigo.ArtigoAssociado, "CDU_ExportaWordpress")))
                 {
-                    int ID_Wordpress = 0;
-                    ID_Wordpress = Utils.FInt(Motor.Base.Artigos.DaValorAtributo(Artigo.ArtigoAssociado, "CDU_IDWORDPRESS"));
+                    int ID_Wordpress = Utils.FInt(Motor.Base.Artigos.DaValorAtributo(Artigo.ArtigoAssociado, "CDU_IDWORDPRESS"));
                     if (ID_Wordpress != 0)
                     {
                         List<int> Associado_IdsList = new List<int> { ID_Wordpress };
@@ -284,7 +277,7 @@ namespace Drarotro.Wordpress.Extensibility
                 // stored.
                 if (CDU_IDWordpress.Length > 0 && CDU_IDWordpress != "0")
                 {
-                    Retorno = SendHttpClientRequest(clsDadosWordpress.wordpress_API + "products/" + CDU_IDWordpress.ToString(), RequestMethod.POST, ProdutoWooCommerce);
+                    Retorno = SendHttpClientRequest(clsDadosWordpress.wordpress_API + "products/" + CDU_IDWordpress, RequestMethod.POST, ProdutoWooCommerce);
                     // Keeps the text after the first colon and drops the final character, so a
                     // reply shaped like {"product":{...}} becomes {...} before it is deserialized.
                     // A reply with no colon keeps everything except its last character.
@@ -353,21 +346,21 @@ namespace Drarotro.Wordpress.Extensibility
             lSql += " AND isnull(Artigo.CDU_ExportaWordpress,0)=1";
             lSql += " order by Iva.IVA";
 
-            StdBELista DataSet = Motor.Consulta(lSql);
-            DataSet.NoInicio();
+            StdBELista objListaIva = Motor.Consulta(lSql);
+            objListaIva.NoInicio();
             // The list is positioned at its start, so NoFim being true here means the query
             // returned no rows.
-            if (DataSet.NoFim())
+            if (objListaIva.NoFim())
                 DaLog("Não existem Taxas de Iva para sincronizar");
             else
             {
-                while (!(DataSet.NoFim()))
+                while (!(objListaIva.NoFim()))
                 {
                     // Loads the full VAT record so that IntegrateTax can read its user fields with
                     // the stored remote ids.
-                    Iva = Motor.Base.Iva.Edita(DataSet.Valor(0).ToString());
+                    Iva = Motor.Base.Iva.Edita(objListaIva.Valor(0).ToString());
                     IntegrateTax(Iva, ref Erros);
-                    DataSet.Seguinte();
+                    objListaIva.Seguinte();
                 }
             }
             DaLog(" ***************** Sincronização de Taxas de Iva - Finalizada ***************** ");
@@ -383,8 +376,7 @@ namespace Drarotro.Wordpress.Extensibility
             string CDU_IDWordpress = "";
             string CDU_IDWordpressClass = "";
             Erros = "";
-            StdBECampos Campos = new StdBECampos();
-            Campos = Taxa.CamposUtil;
+            StdBECampos Campos = Taxa.CamposUtil;
             foreach (StdBECampo Campo in Campos)
             {
                 if (Campo.Nome.ToUpper() == "CDU_IDWORDPRESS") CDU_IDWordpress = Campo.Valor.ToString();
@@ -392,8 +384,8 @@ namespace Drarotro.Wordpress.Extensibility
 
             }
             
-            Tax_Class ProdutoWooClass = new Tax_Class();
-            ProdutoWooClass.name = Taxa.Descricao;
+            Tax_Class ClasseWoo = new Tax_Class();
+            ClasseWoo.name = Taxa.Descricao;
             try
             {
                 try
@@ -402,16 +394,16 @@ namespace Drarotro.Wordpress.Extensibility
                     // never renamed from the ERP description.
                     if (CDU_IDWordpressClass.Length == 0)
                     {
-                        Retorno = SendHttpClientRequest(clsDadosWordpress.wordpress_API + "taxes/classes", RequestMethod.POST, ProdutoWooClass);
+                        Retorno = SendHttpClientRequest(clsDadosWordpress.wordpress_API + "taxes/classes", RequestMethod.POST, ClasseWoo);
                         // Same unwrapping as for products: everything after the first colon, minus
                         // the final character, is parsed as the tax class.
                         Retorno = Retorno.Substring((Retorno.IndexOf(':') + 1), (Retorno.Length - Retorno.IndexOf(':') - 2));
 
-                        Tax_Class ProdutoWooClss = DeserializeJSon<Tax_Class>(Retorno);
+                        Tax_Class ClasseWooCriada = DeserializeJSon<Tax_Class>(Retorno);
                         
                         // The class name returned by the shop, not a numeric id, is what gets
                         // stored and then sent as the tax's class below.
-                        CDU_IDWordpressClass = ProdutoWooClss.name;
+                        CDU_IDWordpressClass = ClasseWooCriada.name;
 
                         ActualizaSyncWordpress("IVAClasse", Taxa.IVA, CDU_IDWordpressClass, "", "", "");
                         DaLog("Classe de Iva Sincronizada - " + Taxa.IVA);
@@ -421,19 +413,19 @@ namespace Drarotro.Wordpress.Extensibility
                 // sent without it.
                 catch (Exception) { throw; }
 
-                Tax ProdutoWooiva = new Tax();
-                ProdutoWooiva.@class = CDU_IDWordpressClass;
-                ProdutoWooiva.name = Taxa.Descricao;
-                ProdutoWooiva.rate = Taxa.Taxa.ToString();
+                Tax TaxaIvaWoo = new Tax();
+                TaxaIvaWoo.@class = CDU_IDWordpressClass;
+                TaxaIvaWoo.name = Taxa.Descricao;
+                TaxaIvaWoo.rate = Taxa.Taxa.ToString();
                 // The country is always PT, and the rate is not applied to shipping.
-                ProdutoWooiva.country = "PT";
-                ProdutoWooiva.shipping = false;
+                TaxaIvaWoo.country = "PT";
+                TaxaIvaWoo.shipping = false;
 
                 try
                 {
                     if (CDU_IDWordpress.Length > 0 && CDU_IDWordpress != "0")
                     {
-                        Retorno = SendHttpClientRequest(clsDadosWordpress.wordpress_API + "taxes/" + CDU_IDWordpress.ToString(), RequestMethod.POST, ProdutoWooiva);
+                        Retorno = SendHttpClientRequest(clsDadosWordpress.wordpress_API + "taxes/" + CDU_IDWordpress, RequestMethod.POST, TaxaIvaWoo);
                         // Unwraps the single-key reply object in the same way before it is parsed
                         // as a Tax.
                         Retorno = Retorno.Substring((Retorno.IndexOf(':') + 1), (Retorno.Length - Retorno.IndexOf(':') - 2));
@@ -441,18 +433,18 @@ namespace Drarotro.Wordpress.Extensibility
                         Tax TaxaWoo = DeserializeJSon<Tax>(Retorno);
                         // The id from the reply is stored again, even on update.
                         CDU_IDWordpress= TaxaWoo.id.ToString();
-                        ActualizaSyncWordpress("IVA", Taxa.IVA, CDU_IDWordpress.ToString(), "", "", "");
+                        ActualizaSyncWordpress("IVA", Taxa.IVA, CDU_IDWordpress, "", "", "");
                         DaLog("Taxa de Iva Atualizada - " + Taxa.IVA);
                     }
                     else
                     {
-                        Retorno = SendHttpClientRequest(clsDadosWordpress.wordpress_API + "taxes", RequestMethod.POST, ProdutoWooiva);
+                        Retorno = SendHttpClientRequest(clsDadosWordpress.wordpress_API + "taxes", RequestMethod.POST, TaxaIvaWoo);
                         Retorno = Retorno.Substring((Retorno.IndexOf(':') + 1), (Retorno.Length - Retorno.IndexOf(':') - 2));
 
-                        Tax ProdutoWoocf = DeserializeJSon<Tax>(Retorno);
-                        CDU_IDWordpress = ProdutoWoocf.id.ToString();
+                        Tax TaxaWooCriada = DeserializeJSon<Tax>(Retorno);
+                        CDU_IDWordpress = TaxaWooCriada.id.ToString();
 
-                        ActualizaSyncWordpress("IVA", Taxa.IVA, CDU_IDWordpress.ToString(), "", "", "");
+                        ActualizaSyncWordpress("IVA", Taxa.IVA, CDU_IDWordpress, "", "", "");
                         DaLog("Taxa de Iva Sincronizada - " + Taxa.IVA);
                     }
 
@@ -477,26 +469,26 @@ namespace Drarotro.Wordpress.Extensibility
         /// </summary>
         private void ActualizaIDsDocumentosProduto(ref Product Produto)
         {
-            foreach (var pair in Produto.downloads)
+            foreach (var Download in Produto.downloads)
             {
-                if (pair.file != null)
+                if (Download.file != null)
                 {
-                    ActualizaSyncWordpress("AnexosDocumentosUpdate", Produto.sku, pair.file, "", pair.name, "");
+                    ActualizaSyncWordpress("AnexosDocumentosUpdate", Produto.sku, Download.file, "", Download.name, "");
                 }                
             }
         }
 
         /// <summary>
-        /// Records the id the shop assigned to each image, keyed by its src, so the image can be
-        /// matched again later. Images without an id, or with id 0, are skipped.
+        /// Records the id and src the shop assigned to each image, matched by product, title and
+        /// original file name. Images without an id, or with id 0, are skipped.
         /// </summary>
         private void ActualizaIDsImagensProduto(ref Product Produto)
         {
-            foreach (var pair in Produto.images)
+            foreach (var Imagem in Produto.images)
             {
-                if (pair.id!=null && pair.id != 0)
+                if (Imagem.id!=null && Imagem.id != 0)
                 {
-                    ActualizaSyncWordpress("AnexosImagensUpdate", pair.src, pair.id.ToString(), Produto.sku, pair.title,pair.alt);
+                    ActualizaSyncWordpress("AnexosImagensUpdate", Imagem.src, Imagem.id.ToString(), Produto.sku, Imagem.title,Imagem.alt);
                 }
             }
         }
