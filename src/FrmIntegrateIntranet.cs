@@ -107,11 +107,9 @@ namespace Drarotro.Wordpress.Extensibility
             string strSql = "";
 
             // Documentos Compra
-            strSql = "";
             strSql = "select Documento + '/' + SC.Serie, DC.Descricao + ' - ' +  Documento + '/' + SC.Serie as Descricao, PagarReceber, TipoDocSTK, TipoDocumento ";
             strSql += "from DocumentosCompra DC WITH (NOLOCK) Inner Join SeriesCompras SC  WITH (NOLOCK) on DC.Documento=SC.TipoDoc ";
-            // Only active series whose start year is the current year or the one before are
-            // listed.
+            // Only active series whose start year is last year or later are listed.
             strSql += "Where SC.SerieInactiva='0' AND YEAR(SC.DataInicial) >= Year(getdate())-1 ";
             strSql += "order by TipoDocumento, Descricao";
 
@@ -157,8 +155,7 @@ namespace Drarotro.Wordpress.Extensibility
             }
 
 
-            //Documentos Armazem
-            strSql = "";
+            //Armazéns
             strSql = "select Armazem, Descricao ";
             strSql += "from Armazens ";
             strSql += "order by Descricao";
@@ -176,7 +173,6 @@ namespace Drarotro.Wordpress.Extensibility
             }
 
             // Documentos Internos
-            strSql = "";
             strSql = "select Documento + '/' + SC.Serie, DC.Descricao + ' - ' +  Documento + '/' + SC.Serie as Descricao, PagarReceber, TipoDocSTK, TipoDocumento ";
             strSql += "from DocumentosInternos DC WITH (NOLOCK) Inner Join SeriesInternos SC  WITH (NOLOCK) on DC.Documento=SC.TipoDoc ";
             strSql += "Where SC.SerieInactiva='0'  AND YEAR(SC.DataInicial) >= Year(getdate())-1 ";
@@ -196,7 +192,6 @@ namespace Drarotro.Wordpress.Extensibility
             }
 
             // Documentos Transferencias
-            strSql = "";
             strSql = "select Documento + '/' + SS.Serie, SS.Descricao + ' - ' +  Documento + '/' + SS.Serie as Descricao ";
             strSql += " from DocumentosStk DS WITH (NOLOCK) Inner Join SeriesStocks SS  WITH (NOLOCK) on DS.Documento=SS.TipoDoc ";
             strSql += " Where SS.SerieInactiva='0'  AND YEAR(SS.DataInicial) >= Year(getdate())-1 ";
@@ -223,7 +218,6 @@ namespace Drarotro.Wordpress.Extensibility
             cmbFornecedor.Items.Add(new ItemComboBox("Propecuaria", "100"));
 
             //Documentos Venda Fatura
-            strSql = "";
             strSql = "select Documento + '/' + SS.Serie, SS.Descricao + ' - ' +  Documento + '/' + SS.Serie as Descricao ";
             strSql += " from DocumentosVenda DS WITH (NOLOCK) Inner Join SeriesVendas SS  WITH (NOLOCK) on DS.Documento=SS.TipoDoc ";
             strSql += " Where SS.SerieInactiva='0'  AND YEAR(SS.DataInicial) >= Year(getdate())-1 ";
@@ -244,7 +238,6 @@ namespace Drarotro.Wordpress.Extensibility
             }
 
             //Documentos Venda - Guia
-            strSql = "";
             strSql = "select Documento + '/' + SS.Serie, SS.Descricao + ' - ' +  Documento + '/' + SS.Serie as Descricao ";
             strSql += " from DocumentosVenda DS WITH (NOLOCK) Inner Join SeriesVendas SS  WITH (NOLOCK) on DS.Documento=SS.TipoDoc ";
             strSql += " Where SS.SerieInactiva='0'  AND YEAR(SS.DataInicial) >= Year(getdate())-1 ";
@@ -292,10 +285,8 @@ namespace Drarotro.Wordpress.Extensibility
 
         private void ExecutaSql(string sql)
         {
-            string SQL = "";
             // Removes CR, LF and TAB before execution, so "a\r\n\tb" is sent as "ab".
-            SQL = Transform(sql.ToString());
-            Motor.DSO.ExecuteSQL(SQL);
+            Motor.DSO.ExecuteSQL(Transform(sql));
         }
 
         private string DaValorAtributo(string sql)
@@ -311,7 +302,7 @@ namespace Drarotro.Wordpress.Extensibility
                 {
                     // Returns the first column of the first row as text, or "" when there are no
                     // rows or the value cannot be read.
-                    strRetorno = (string)objListaAux.Valor(0).ToString();
+                    strRetorno = objListaAux.Valor(0).ToString();
                 }
                 catch (Exception)
                 {
@@ -331,8 +322,8 @@ namespace Drarotro.Wordpress.Extensibility
         // Mudar estado dos botões
         private void MudaEstadoBotoes(bool Estado)
         {
-            // Disables the buttons and lists during a run so a second run cannot start from the
-            // same form mid-way. DoEvents makes the change visible at once.
+            // Disables the buttons and lists during a run (all but the ICP suppliers button), so a
+            // second run cannot start from them mid-way. DoEvents makes the change visible at once.
             BtnFornecedores.Enabled = Estado;
 
             btnLimparLog.Enabled = Estado;
@@ -418,8 +409,7 @@ namespace Drarotro.Wordpress.Extensibility
 
         private bool ValidaTiposDoc()
         {
-            bool bRes = true;
-            return bRes;
+            return true;
         }
 
         /// <summary>
@@ -460,13 +450,13 @@ namespace Drarotro.Wordpress.Extensibility
                 StrSql += " )";
                 StrSql += " order by Armazem";
 
-                StdBELista objListaIVA = Motor.Consulta(StrSql);
+                StdBELista objListaArmazens = Motor.Consulta(StrSql);
 
-                objListaIVA.NoInicio();
+                objListaArmazens.NoInicio();
 
-                if (!objListaIVA.NoFim())
+                if (!objListaArmazens.NoFim())
                 {
-                    codigoretorno = (string)objListaIVA.Valor(0).ToString();
+                    codigoretorno = objListaArmazens.Valor(0).ToString();
                 }
             }
 
@@ -515,8 +505,7 @@ namespace Drarotro.Wordpress.Extensibility
             if (string.IsNullOrEmpty(cmbArmazem.SelectedItem?.ToString()) == false)
             {
                 ItemComboBox item = (ItemComboBox)cmbArmazem.SelectedItem;
-                var URLCorreta = VarArmazem.Replace("[ARM]", item.Value.ToUpper());
-                VarArmazem = URLCorreta;
+                VarArmazem = VarArmazem.Replace("[ARM]", item.Value.ToUpper());
             }
             else
                 VarArmazem = VarArmazem.Replace("[ARM]", "");
@@ -524,8 +513,7 @@ namespace Drarotro.Wordpress.Extensibility
             if (string.IsNullOrEmpty(cmbFornecedor.SelectedItem?.ToString()) == false)
             {
                 ItemComboBox item = (ItemComboBox)cmbFornecedor.SelectedItem;
-                var URLCorreta = VarArmazem.Replace("[FORN]", item.Value.ToUpper());
-                VarArmazem = URLCorreta;
+                VarArmazem = VarArmazem.Replace("[FORN]", item.Value.ToUpper());
             }
             else
                 VarArmazem = VarArmazem.Replace("[FORN]", "");
@@ -580,12 +568,12 @@ namespace Drarotro.Wordpress.Extensibility
                     // Lookup errors are swallowed and can leave the series empty.
                     if (DocSel.Value.IndexOf("/") > 0)
                     {
-                        objDoc.Tipodoc = (string)DocSel.Value.Split('/')[0];
-                        objDoc.Serie = (string)DocSel.Value.Split('/')[1];
+                        objDoc.Tipodoc = DocSel.Value.Split('/')[0];
+                        objDoc.Serie = DocSel.Value.Split('/')[1];
                     }
                     else
                     {
-                        objDoc.Tipodoc = (string)DocSel.Value;
+                        objDoc.Tipodoc = DocSel.Value;
                         SerieDefeitoFac = "";
 
                         //Buscar Serie Documento Defeito
@@ -647,8 +635,8 @@ namespace Drarotro.Wordpress.Extensibility
                     if (codigoarmazem == "ERM")
                     {
                         // Supplier-specific text is stripped from the centre name before the
-                        // address-field search. For example, a name in parentheses loses its
-                        // brackets and surrounding spaces.
+                        // address-field search. For example, the brackets around a name in
+                        // parentheses are removed, and the result is trimmed at both ends.
                         switch (StrCodFornecedor)
                         {
                             case "100": // Propecuária
@@ -661,7 +649,7 @@ namespace Drarotro.Wordpress.Extensibility
                                 codigoarmazem = codigoarmazem.Replace("P - ", "");
                                 codigoarmazem = codigoarmazem.Replace("P ", "");
                                 codigoarmazem = codigoarmazem.Trim();
-                                codigoarmazem = (string)DaArmazemDocumentos(codigoarmazem, false, false);
+                                codigoarmazem = DaArmazemDocumentos(codigoarmazem, false, false);
 
                                 break;
 
@@ -672,7 +660,7 @@ namespace Drarotro.Wordpress.Extensibility
                                 codigoarmazem = codigoarmazem.Replace("(", "");
                                 codigoarmazem = codigoarmazem.Replace(")", "");
                                 codigoarmazem = codigoarmazem.Trim();
-                                codigoarmazem = (string)DaArmazemDocumentos(codigoarmazem, false, false);
+                                codigoarmazem = DaArmazemDocumentos(codigoarmazem, false, false);
 
                                 break;
 
@@ -680,12 +668,12 @@ namespace Drarotro.Wordpress.Extensibility
                                 StrCodigoArmazem = "Cesman";
                                 codigoarmazem = strNomeCentro;
                                 codigoarmazem = codigoarmazem.Trim();
-                                codigoarmazem = (string)DaArmazemDocumentos(codigoarmazem, false, false);
+                                codigoarmazem = DaArmazemDocumentos(codigoarmazem, false, false);
 
                                 break;
 
                             default:
-                                codigoarmazem = (string)DaArmazemDocumentos("", false, false);
+                                codigoarmazem = DaArmazemDocumentos("", false, false);
                                 break;
                         }
                     }
@@ -771,11 +759,11 @@ namespace Drarotro.Wordpress.Extensibility
 
                             DaLog("Documento criado com sucesso: " + objDoc.Tipodoc + "/" + objDoc.Serie + " " + objDoc.NumDoc + " (Doc. Forn. : " + strNumDocOriginal + ")");
 
-                            bool W = false;
+                            bool bMarcou = false;
 
-                            W = MarcaDocumentoComoExportado(StrIdWordpress);
+                            bMarcou = MarcaDocumentoComoExportado(StrIdWordpress);
 
-                            if (W == false)
+                            if (bMarcou == false)
                                 DaLog("Ocorreu um erro ao marcar o documento (com o id: '" + StrIdWordpress + "') como exportado na intranet");
 
                         }
@@ -836,9 +824,7 @@ namespace Drarotro.Wordpress.Extensibility
 
             WebClient client = new WebClient();
 
-            string UrlExport = UrlSite + "internet/export.php?IDDOC=" + iddoc + "&IDDOCERP=" + iddocerp;
-
-            StrInfo = client.DownloadString(UrlExport);
+            StrInfo = client.DownloadString(UrlSite + "internet/export.php?IDDOC=" + iddoc + "&IDDOCERP=" + iddocerp);
 
             if (StrInfo == "OK")
                 bMarcou = true;
@@ -1059,7 +1045,7 @@ namespace Drarotro.Wordpress.Extensibility
 
             docxml.Load(UrlSite + "orders/export.php");
 
-            List<Tuple<string, string, string>> StrEncomendas = new List<Tuple<string, string, string>>();
+            List<Tuple<string, string, string>> ListaEncomendas = new List<Tuple<string, string, string>>();
 
             string strNumDoc_Pai = "";
             string strDocOrigEnc = "";
@@ -1092,9 +1078,9 @@ namespace Drarotro.Wordpress.Extensibility
                     if (strDocOrigEnc != "")
                     {
                         string StrEncs = "";
-                        bool M = false;
+                        bool bMarcou = false;
 
-                        foreach (Tuple<string, string, string> timex in StrEncomendas)
+                        foreach (Tuple<string, string, string> encomenda in ListaEncomendas)
                         {
                             if (!string.IsNullOrEmpty(StrEncs))
                                 StrEncs += ", ";
@@ -1103,17 +1089,17 @@ namespace Drarotro.Wordpress.Extensibility
                             // parentheses with a leading space, and entries are separated by ", ".
                             // For example, two documents A and B give " (A),  (B)". A failed
                             // creation contributes " ()".
-                            StrEncs = StrEncs + " (" + timex.Item3 + ")";
+                            StrEncs = StrEncs + " (" + encomenda.Item3 + ")";
                         }
 
-                        M = false;
+                        bMarcou = false;
 
-                        M = MarcaEncomendaComoExportada(strDocOrigEnc, StrEncs);
+                        bMarcou = MarcaEncomendaComoExportada(strDocOrigEnc, StrEncs);
 
                         // The list is reset only after marking, so the next group starts empty.
-                        StrEncomendas = new List<Tuple<string, string, string>>();
+                        ListaEncomendas = new List<Tuple<string, string, string>>();
 
-                        if (M == false)
+                        if (bMarcou == false)
                             DaLog("Ocorreu um erro ao marcar o documento (com o id: '" + strDocOrigEnc + "') como exportado na intranet");
                     }
                 }
@@ -1125,7 +1111,7 @@ namespace Drarotro.Wordpress.Extensibility
                 strNumDoc = System.Net.WebUtility.UrlDecode(noderec.ChildNodes[4].InnerText);//Num. Documento interno
                 strTipoEnc = System.Net.WebUtility.UrlDecode(noderec.ChildNodes[6].InnerText);//Tipo Encomenda
                 strParaICP = System.Net.WebUtility.UrlDecode(noderec.ChildNodes[7].InnerText);//Lançar no ICP
-                string strOrigemEncomendaSite = System.Net.WebUtility.UrlDecode(noderec.ChildNodes[8].InnerText);
+                string strEmailFornecedor = System.Net.WebUtility.UrlDecode(noderec.ChildNodes[8].InnerText);
                 string StrOrigemEncomendaSite = System.Net.WebUtility.UrlDecode(noderec.ChildNodes[9].InnerText);
 
                 strDocOrigEnc = StrOrigem;
@@ -1138,17 +1124,17 @@ namespace Drarotro.Wordpress.Extensibility
                 if (strTipoEnc == "0" && strParaICP == "0")
                 {
                     strNumDoc_Pai = CriaDocumentoInternoEncomenda(noderec);
-                    StrEncomendas.Add(new Tuple<string, string, string>("INT", StrOrigem, strNumDoc_Pai));
+                    ListaEncomendas.Add(new Tuple<string, string, string>("INT", StrOrigem, strNumDoc_Pai));
                 }
                 else if (strTipoEnc == "1" && strParaICP == "0")
                 {
                     strNumDoc_Pai = CriaDocumentoStockICP(noderec);
-                    StrEncomendas.Add(new Tuple<string, string, string>("STK", StrOrigem, strNumDoc_Pai));
+                    ListaEncomendas.Add(new Tuple<string, string, string>("STK", StrOrigem, strNumDoc_Pai));
                 }
                 else if (strTipoEnc == "0" && strParaICP == "1")
                 {
                     strNumDoc_Pai = CriaDocumentoCompraForn(noderec);
-                    StrEncomendas.Add(new Tuple<string, string, string>("STK", StrOrigem, strNumDoc_Pai));
+                    ListaEncomendas.Add(new Tuple<string, string, string>("STK", StrOrigem, strNumDoc_Pai));
                 }
 
             }
@@ -1158,21 +1144,21 @@ namespace Drarotro.Wordpress.Extensibility
             if (strDocOrigEnc != "")
             {
                 string StrEncs = "";
-                bool M = false;
+                bool bMarcou = false;
 
-                foreach (Tuple<string, string, string> timex in StrEncomendas)
+                foreach (Tuple<string, string, string> encomenda in ListaEncomendas)
                 {
                     if (!string.IsNullOrEmpty(StrEncs))
                         StrEncs += ", ";
 
-                    StrEncs = StrEncs + " (" + timex.Item3 + ")";
+                    StrEncs = StrEncs + " (" + encomenda.Item3 + ")";
                 }
 
-                M = false;
+                bMarcou = false;
 
-                M = MarcaEncomendaComoExportada(strDocOrigEnc, StrEncs);
+                bMarcou = MarcaEncomendaComoExportada(strDocOrigEnc, StrEncs);
 
-                if (M == false)
+                if (bMarcou == false)
                     DaLog("Ocorreu um erro ao marcar o documento (com o id: '" + StrOrigem + "') como exportado na intranet");
             }
 
@@ -1219,7 +1205,7 @@ namespace Drarotro.Wordpress.Extensibility
             
             docxml.Load(UrlSite + "internet/export.php");
 
-            string StrNumDocOriginal = "";
+            string StrDocCriado = "";
             string StrDocOrigEnc = "";
 
             // A iterar através de todas as Encomendas da Internet do xml
@@ -1233,17 +1219,17 @@ namespace Drarotro.Wordpress.Extensibility
                     
                     StrDocOrigEnc = StrNumDoc;
 
-                    StrNumDocOriginal = CriaDocumentoVenda(noderec);
+                    StrDocCriado = CriaDocumentoVenda(noderec);
 
                     // Only a web order that produced a document is marked as exported. Failed
                     // orders stay pending for the next run.
-                    if (string.IsNullOrEmpty(StrNumDocOriginal) == false)
+                    if (string.IsNullOrEmpty(StrDocCriado) == false)
                     {
-                        bool W = false;
+                        bool bMarcou = false;
 
-                        W = MarcaEncomendaInternetComoExportada(StrOrigem, StrNumDocOriginal);
+                        bMarcou = MarcaEncomendaInternetComoExportada(StrOrigem, StrDocCriado);
 
-                        if (W == false)
+                        if (bMarcou == false)
                             DaLog("Ocorreu um erro ao marcar o documento (com o id: '" + StrOrigem + "') como exportado na intranet");
                     }
                 }
@@ -1256,7 +1242,7 @@ namespace Drarotro.Wordpress.Extensibility
                     else
                         strErro = Common.TrataErro(e.Message);
                     
-                    strErro += e.StackTrace.ToString();
+                    strErro += e.StackTrace;
 
                     DaLog("Ocorreu um erro na gravação do documento - " + strErro);
                 }
@@ -1287,7 +1273,7 @@ namespace Drarotro.Wordpress.Extensibility
             InvBEDocumentoTransf objDoc = new InvBEDocumentoTransf();
 
             string strArmazem = "";
-            string strNumInterno = "";
+            string strAvisos = "";
             string strSerieDefeito = "";
             string StrTextoDiscPLAF = "";
 
@@ -1296,19 +1282,19 @@ namespace Drarotro.Wordpress.Extensibility
             StrLogin = System.Net.WebUtility.UrlDecode(documento.ChildNodes[2].InnerText);//Login
             StrDocIdLoja = System.Net.WebUtility.UrlDecode(documento.ChildNodes[3].InnerText);//CodDocLoja
             strDocOrigEnc = System.Net.WebUtility.UrlDecode(documento.ChildNodes[5].InnerText);//Num. Documento interno
-            StrOrigemEncomenda = System.Net.WebUtility.UrlDecode(documento.ChildNodes[6].InnerText);//Num. Documento interno
+            StrOrigemEncomenda = System.Net.WebUtility.UrlDecode(documento.ChildNodes[6].InnerText);
             StrArmazemDevolucao = System.Net.WebUtility.UrlDecode(documento.ChildNodes[7].InnerText);//Armazem destino, se for devolução
 
             ItemComboBox DocSel = (ItemComboBox)cmbDocTransf.SelectedItem;
 
             if (DocSel.Value.IndexOf("/") > 0)
             {
-                objDoc.Tipodoc = (string)DocSel.Value.Split('/')[0];
-                objDoc.Serie = (string)DocSel.Value.Split('/')[1];
+                objDoc.Tipodoc = DocSel.Value.Split('/')[0];
+                objDoc.Serie = DocSel.Value.Split('/')[1];
             }
             else
             {
-                objDoc.Tipodoc = (string)DocSel.Value;
+                objDoc.Tipodoc = DocSel.Value;
 
                 // Buscar Serie Documento Defeito
                 try
@@ -1368,10 +1354,10 @@ namespace Drarotro.Wordpress.Extensibility
                 // GetEdita with NumItens returns the origin line just added, since the collection
                 // is 1-based. Its destination lines are pointed at the return warehouse sent in
                 // the order.
-                foreach (InvBELinhaDestinoTransf intLinhaDT in objDoc.LinhasOrigem.GetEdita(objDoc.LinhasOrigem.NumItens).LinhasDestino)
+                foreach (InvBELinhaDestinoTransf linhaDestino in objDoc.LinhasOrigem.GetEdita(objDoc.LinhasOrigem.NumItens).LinhasDestino)
                 {
-                    intLinhaDT.Armazem = StrArmazemDevolucao;
-                    intLinhaDT.Localizacao = StrArmazemDevolucao;
+                    linhaDestino.Armazem = StrArmazemDevolucao;
+                    linhaDestino.Localizacao = StrArmazemDevolucao;
                 }
 
                 if (chkApresentaDetalhes.Checked)
@@ -1385,7 +1371,7 @@ namespace Drarotro.Wordpress.Extensibility
                 // order and the email all run inside this scope.
                 using (TransactionScope scope = GetNewTransaction())
                 {
-                    Motor.Inventario.Transferencias.Actualiza(objDoc, ref strNumInterno);
+                    Motor.Inventario.Transferencias.Actualiza(objDoc, ref strAvisos);
 
                     DaLog("Documento criado com sucesso: " + objDoc.Tipodoc + "/" + objDoc.Serie + " " + objDoc.NumDoc + " (" + strObservacoes + ")");
 
@@ -1437,8 +1423,8 @@ namespace Drarotro.Wordpress.Extensibility
                     {
                         if (System.IO.File.Exists(Path1.Replace(".pdf", "_1.pdf")))
                         {
-                            string[] f = { Path1.Replace(".pdf", "_1.pdf"), Path1.Replace(".pdf", "_2.pdf"), Path1.Replace(".pdf", "_3.pdf") };
-                            MergePDFs(Path1, f);
+                            string[] partes = { Path1.Replace(".pdf", "_1.pdf"), Path1.Replace(".pdf", "_2.pdf"), Path1.Replace(".pdf", "_3.pdf") };
+                            MergePDFs(Path1, partes);
                         }
                     }
 
@@ -1460,11 +1446,11 @@ namespace Drarotro.Wordpress.Extensibility
                     EmailConteudo += "AlvoRa";
 
                     string emailcopia = "";
-                    bool R = false;
+                    bool bEmailEnviado = false;
 
-                    R = EnviarEmailFornecedor("", EmailAssunto, EmailConteudo, strEmailLoja, Path1, emailcopia);
+                    bEmailEnviado = EnviarEmailFornecedor("", EmailAssunto, EmailConteudo, strEmailLoja, Path1, emailcopia);
 
-                    if (R == false)
+                    if (bEmailEnviado == false)
                     {
                         DaLog("Ocorreu um erro no envio do email da encomenda Operador Logístico ICP, do documento " + DocFinal);
                     }
@@ -1493,7 +1479,7 @@ namespace Drarotro.Wordpress.Extensibility
         // Nota de Encomenda interna de armazem central/Armazem loja
         private string CriaDocumentoInternoEncomenda(XmlNode documento)
         {
-            string strDocOrigEnc = "";
+            string strDocCriado = "";
             // Documento de encomenda interna, entre lojas e armazem
 
             string StrOrigem = "";
@@ -1517,7 +1503,7 @@ namespace Drarotro.Wordpress.Extensibility
             IntBEDocumentoInterno objDoc = new IntBEDocumentoInterno();
 
             string strArmazem = "";
-            string strNumInterno = "";
+            string strAvisos = "";
             string strSerieDefeito = "";
 
             // Ler Encomenda
@@ -1535,12 +1521,12 @@ namespace Drarotro.Wordpress.Extensibility
 
             if (DocSel.Value.IndexOf("/") > 0)
             {
-                objDoc.Tipodoc = (string)DocSel.Value.Split('/')[0];
-                objDoc.Serie = (string)DocSel.Value.Split('/')[1];
+                objDoc.Tipodoc = DocSel.Value.Split('/')[0];
+                objDoc.Serie = DocSel.Value.Split('/')[1];
             }
             else
             {
-                objDoc.Tipodoc = (string)DocSel.Value;
+                objDoc.Tipodoc = DocSel.Value;
 
                 // Buscar Serie Documento Defeito
                 try
@@ -1587,12 +1573,12 @@ namespace Drarotro.Wordpress.Extensibility
 
                 try
                 {
-                    InvBEArmazem obrArmazem = Motor.Inventario.Armazens.Edita(StrArmazemLoja);
+                    InvBEArmazem objArmazem = Motor.Inventario.Armazens.Edita(StrArmazemLoja);
 
-                    if (obrArmazem != null)
+                    if (objArmazem != null)
                     {
-                        objDoc.Nome = obrArmazem.Descricao;
-                        strArmazem = obrArmazem.Armazem;
+                        objDoc.Nome = objArmazem.Descricao;
+                        strArmazem = objArmazem.Armazem;
                     }
                 }
                 catch
@@ -1610,7 +1596,7 @@ namespace Drarotro.Wordpress.Extensibility
             {
                 // When the client has no payment condition, the lowest payment-condition code is
                 // used.
-                objDoc.CondicaoPagamento = (string)DaValorAtributo("select Top 1 CondPag as Result From CondPag order by CondPag");
+                objDoc.CondicaoPagamento = DaValorAtributo("select Top 1 CondPag as Result From CondPag order by CondPag");
             }
             
             string strObservacoes = "";
@@ -1654,11 +1640,11 @@ namespace Drarotro.Wordpress.Extensibility
 
             try
             {
-                Motor.Internos.Documentos.Actualiza(objDoc, ref strNumInterno);
+                Motor.Internos.Documentos.Actualiza(objDoc, ref strAvisos);
 
                 DaLog("Documento criado com sucesso: " + objDoc.Tipodoc + "/" + objDoc.Serie + " " + objDoc.NumDoc + " (" + strObservacoes + ")");
 
-                strDocOrigEnc = objDoc.Tipodoc + "/" + objDoc.Serie + " " + objDoc.NumDoc;
+                strDocCriado = objDoc.Tipodoc + "/" + objDoc.Serie + " " + objDoc.NumDoc;
                 
                 string DocFinal = "";
                 DocFinal = objDoc.Tipodoc + "_" + objDoc.Serie + "_" + objDoc.NumDoc;
@@ -1681,10 +1667,10 @@ namespace Drarotro.Wordpress.Extensibility
 
                 string EmailAssunto = "AlvoRa - Nova Encomenda de Loja " + strEmailCodigoLoja;
 
-                bool R = false;
-                R = EnviarEmailFornecedor(strEmailLoja, EmailAssunto, EmailConteudo, strEmailLoja, Path1, "");
+                bool bEmailEnviado = false;
+                bEmailEnviado = EnviarEmailFornecedor(strEmailLoja, EmailAssunto, EmailConteudo, strEmailLoja, Path1, "");
 
-                if (R == false)
+                if (bEmailEnviado == false)
                 {
                     DaLog("Ocorreu um erro no envio do email da encomenda ao armazém central, do documento " + DocFinal);
                 }
@@ -1702,13 +1688,13 @@ namespace Drarotro.Wordpress.Extensibility
             }
             
 
-            return strDocOrigEnc;
+            return strDocCriado;
         }
 
         // Nota de Encomenda Fornecedor
         private string CriaDocumentoCompraForn(XmlNode documento)
         {
-            string strDocOrigEnc = "";
+            string strDocCriado = "";
 
             string StrOrigem = "";
             string StrLogin = "";
@@ -1732,7 +1718,7 @@ namespace Drarotro.Wordpress.Extensibility
             CmpBEDocumentoCompra objDoc = new CmpBEDocumentoCompra();
 
             string strArmazem = "";
-            string strNumInterno = "";
+            string strAvisos = "";
             string strSerieDefeito = "";
 
             // Ler Encomenda
@@ -1750,12 +1736,12 @@ namespace Drarotro.Wordpress.Extensibility
 
             if (DocSel.Value.IndexOf("/") > 0)
             {
-                objDoc.Tipodoc = (string)DocSel.Value.Split('/')[0];
-                objDoc.Serie = (string)DocSel.Value.Split('/')[1];
+                objDoc.Tipodoc = DocSel.Value.Split('/')[0];
+                objDoc.Serie = DocSel.Value.Split('/')[1];
             }
             else
             {
-                objDoc.Tipodoc = (string)DocSel.Value;
+                objDoc.Tipodoc = DocSel.Value;
 
                 // Buscar Serie Documento Defeito
                 try
@@ -1876,7 +1862,7 @@ namespace Drarotro.Wordpress.Extensibility
 
             try
             {
-                Motor.Compras.Documentos.Actualiza(objDoc, ref strNumInterno);
+                Motor.Compras.Documentos.Actualiza(objDoc, ref strAvisos);
 
                 DaLog("Documento criado com sucesso: " + objDoc.Tipodoc + "/" + objDoc.Serie + " " + objDoc.NumDoc + " (Doc. Forn. : " + strObservacoes + ")");
 
@@ -1895,15 +1881,15 @@ namespace Drarotro.Wordpress.Extensibility
                     System.IO.File.Copy(Path1, Path2);
 
                 // Enviar por email
-                bool R = false;
-                R = EnviarEmailFornecedor(StrEmailFornecedor, "AlvoRa - Nova Encomenda de Loja " + strEmailCodigoLoja , EmailConteudo, strEmailLoja, Path2, "");
+                bool bEmailEnviado = false;
+                bEmailEnviado = EnviarEmailFornecedor(StrEmailFornecedor, "AlvoRa - Nova Encomenda de Loja " + strEmailCodigoLoja , EmailConteudo, strEmailLoja, Path2, "");
 
-                if (R == false)
+                if (bEmailEnviado == false)
                 {
                     DaLog("Ocorreu um erro no envio do email da encomenda ao Fornecedor " + StrCodFornecedor + ", do documento " + DocFinal);
                 }
 
-                strDocOrigEnc = objDoc.Tipodoc + "/" + objDoc.Serie + " " + objDoc.NumDoc;
+                strDocCriado = objDoc.Tipodoc + "/" + objDoc.Serie + " " + objDoc.NumDoc;
             }
             catch (Exception E)
             {
@@ -1917,13 +1903,13 @@ namespace Drarotro.Wordpress.Extensibility
                 DaLog("Ocorreu um erro na gravação do documento - " + strErro);
             }
 
-            return strDocOrigEnc;
+            return strDocCriado;
         }
 
         // Criar documento de venda na passagem da encomenda da internet
         private string CriaDocumentoVenda(XmlNode documento)
         {
-            string strDocOrigEnc = "";
+            string strDocCriado = "";
 
             string StrOrigem = "";
             string StrLogin = "";
@@ -1941,7 +1927,7 @@ namespace Drarotro.Wordpress.Extensibility
             VndBEDocumentoVenda objDoc = new VndBEDocumentoVenda();
 
             string strArmazem = "";
-            string strNumInterno = "";
+            string strAvisos = "";
             string strSerieDefeito = "";
 
             // Ler Encomenda
@@ -1978,12 +1964,12 @@ namespace Drarotro.Wordpress.Extensibility
 
             if (DocSel.Value.IndexOf("/") > 0)
             {
-                objDoc.Tipodoc = (string)DocSel.Value.Split('/')[0];
-                objDoc.Serie = (string)DocSel.Value.Split('/')[1];
+                objDoc.Tipodoc = DocSel.Value.Split('/')[0];
+                objDoc.Serie = DocSel.Value.Split('/')[1];
             }
             else
             {
-                objDoc.Tipodoc = (string)DocSel.Value;
+                objDoc.Tipodoc = DocSel.Value;
 
                 //Buscar Serie Documento Defeito
                 try
@@ -2007,17 +1993,17 @@ namespace Drarotro.Wordpress.Extensibility
             objDoc.DataDoc = DataDocEncFornInt;         //Data do Documento
 
             // Se Contribuinte = Consumidor Final, Regime Simplificado
-            string strTipoDocContribuinte = "";
+            string strCodCliente = "";
             if (!string.IsNullOrEmpty(strContribuinte))
-                strTipoDocContribuinte = (string)Motor.Base.Clientes.ExisteContribuinte(strContribuinte); ;
+                strCodCliente = (string)Motor.Base.Clientes.ExisteContribuinte(strContribuinte);
 
             // When the tax number does not match an existing client, the entity falls back to the
             // client code "FS".
-            if (string.IsNullOrEmpty(strTipoDocContribuinte))
-                strTipoDocContribuinte = "FS";
+            if (string.IsNullOrEmpty(strCodCliente))
+                strCodCliente = "FS";
 
             objDoc.TipoEntidade = "C";//"Cliente";
-            objDoc.Entidade = strTipoDocContribuinte;   //Cliente Final (Consumidor Final/Fatura Simplificada) Se contribuinte for nulo
+            objDoc.Entidade = strCodCliente;   //Cliente Final (Consumidor Final/Fatura Simplificada) Se contribuinte for nulo
 
             objDoc.DataDoc = Utils.FData(DataDocEncFornInt);
             Motor.Vendas.Documentos.PreencheDadosRelacionados(objDoc);
@@ -2066,9 +2052,9 @@ namespace Drarotro.Wordpress.Extensibility
                 StrQuantidadeD = Utils.FDbl(StrQuantidade.Replace(".", ","));
                 StrPrecUnitD = Utils.FDbl(StrPrecUnit.Replace(".", ","));
 
-                string strArmezemTemp = "ERM";
+                string strArmazemLinha = "ERM";
                 // Every line is taken from warehouse "ERM", whatever warehouse the feed names.
-                Motor.Vendas.Documentos.AdicionaLinha(objDoc, StrRef, ref StrQuantidadeD, ref strArmezemTemp, ref strArmezemTemp, StrPrecUnitD, 0, "", 0, 0, 0, 0, 0, 2, 2, false, true);
+                Motor.Vendas.Documentos.AdicionaLinha(objDoc, StrRef, ref StrQuantidadeD, ref strArmazemLinha, ref strArmazemLinha, StrPrecUnitD, 0, "", 0, 0, 0, 0, 0, 2, 2, false, true);
 
                 if (chkApresentaDetalhes.Checked)
                     DaLog("Artigo adicionado - Artigo: '" + StrRef + "'");
@@ -2097,12 +2083,12 @@ namespace Drarotro.Wordpress.Extensibility
             infoCargaDescarga.UsaMoradaAlternativaEntrega = false;
 
             // The loading address always comes from warehouse "ERM".
-            InvBEArmazem rec_armazem_carag = Motor.Inventario.Armazens.Edita("ERM");
-            infoCargaDescarga.MoradaCarga = rec_armazem_carag.Morada;
-            infoCargaDescarga.CodPostalCarga = rec_armazem_carag.CodigoPostal;
-            infoCargaDescarga.CodPostalLocalidadeCarga = rec_armazem_carag.LocalidadeCodigoPostal;
-            infoCargaDescarga.LocalidadeCarga = rec_armazem_carag.Localidade;
-            infoCargaDescarga.PaisCarga = rec_armazem_carag.Pais;
+            InvBEArmazem objArmazemCarga = Motor.Inventario.Armazens.Edita("ERM");
+            infoCargaDescarga.MoradaCarga = objArmazemCarga.Morada;
+            infoCargaDescarga.CodPostalCarga = objArmazemCarga.CodigoPostal;
+            infoCargaDescarga.CodPostalLocalidadeCarga = objArmazemCarga.LocalidadeCodigoPostal;
+            infoCargaDescarga.LocalidadeCarga = objArmazemCarga.Localidade;
+            infoCargaDescarga.PaisCarga = objArmazemCarga.Pais;
             infoCargaDescarga.MoradaEntrega = strMorada;
             infoCargaDescarga.CodPostalEntrega = strCodigoPostal;
             infoCargaDescarga.CodPostalLocalidadeEntrega = strLocalidade;
@@ -2113,7 +2099,7 @@ namespace Drarotro.Wordpress.Extensibility
 
             try
             {
-                Motor.Vendas.Documentos.Actualiza(objDoc, ref strNumInterno);
+                Motor.Vendas.Documentos.Actualiza(objDoc, ref strAvisos);
 
                 DaLog("Documento criado com sucesso: " + objDoc.Tipodoc + "/" + objDoc.Serie + " " + objDoc.NumDoc + " (" + strObservacoesUnica + ")");
 
@@ -2127,7 +2113,7 @@ namespace Drarotro.Wordpress.Extensibility
                 // Imprimir o documento em PDF
                 string Path1 = System.IO.Path.GetTempPath() + DocFinal + ".pdf";
                 string Path2 = System.IO.Path.GetTempPath() + "Encomenda_Internet_" + DocFinal + ".pdf";
-                bool E2 = false;
+                bool bFicheiroEnviado = false;
 
                 // Printing may write one file or split output named _1, _2 and _3 next to the
                 // expected name. When the single file is missing but _1 exists, the three parts
@@ -2138,8 +2124,8 @@ namespace Drarotro.Wordpress.Extensibility
                 {
                     if (System.IO.File.Exists(Path1.Replace(".pdf", "_1.pdf")))
                     {
-                        string[] f = { Path1.Replace(".pdf", "_1.pdf"), Path1.Replace(".pdf", "_2.pdf"), Path1.Replace(".pdf", "_3.pdf") };
-                        MergePDFs(Path1, f);
+                        string[] partes = { Path1.Replace(".pdf", "_1.pdf"), Path1.Replace(".pdf", "_2.pdf"), Path1.Replace(".pdf", "_3.pdf") };
+                        MergePDFs(Path1, partes);
                     }
                 }
 
@@ -2149,10 +2135,10 @@ namespace Drarotro.Wordpress.Extensibility
                 // number.
                 System.IO.File.Copy(Path1, Path2);
 
-                E2 = EnviarFicheiroVenda(DocNum, DocFinal, Path2);
+                bFicheiroEnviado = EnviarFicheiroVenda(DocNum, DocFinal, Path2);
 
-                if (E2)
-                    strDocOrigEnc = DocFinal;
+                if (bFicheiroEnviado)
+                    strDocCriado = DocFinal;
                 else
                 {
                     // If the PDF upload fails, the just-saved sale is annulled and the method
@@ -2162,7 +2148,7 @@ namespace Drarotro.Wordpress.Extensibility
 
                     DaLog("Ocorreu um erro no envio do ficheiro da Encomenda da Internet nº: " + DocNum + ". O documento " + DocFinal + " foi anulado");
                     // The annulled document is not announced by e-mail.
-                    return strDocOrigEnc;
+                    return strDocCriado;
 
                 }
 
@@ -2171,7 +2157,7 @@ namespace Drarotro.Wordpress.Extensibility
                 try
                 {
                     string EmailConteudo = "";
-                    bool R = false;
+                    bool bEmailEnviado = false;
 
                     // Only the stores "INTERNET" and "HOME", compared case-insensitively through
                     // ToUpper, trigger emails. Every other store sends none.
@@ -2193,9 +2179,9 @@ namespace Drarotro.Wordpress.Extensibility
                             EmailConteudo += Environment.NewLine;
                             EmailConteudo += "AlvoRa";
 
-                            R = EnviarEmailArmazem(string.Format("AlvoRa - Nova Encomenda de Internet com o numero {0}", DocNum), EmailConteudo, Path1);
+                            bEmailEnviado = EnviarEmailArmazem(string.Format("AlvoRa - Nova Encomenda de Internet com o numero {0}", DocNum), EmailConteudo, Path1);
 
-                            if (R == false)
+                            if (bEmailEnviado == false)
                             {
                                 DaLog("Ocorreu um erro no envio do email da encomenda para o armazém, com o documento " + DocFinal);
                             }
@@ -2217,9 +2203,9 @@ namespace Drarotro.Wordpress.Extensibility
                             EmailConteudo += Environment.NewLine;
                             EmailConteudo += "AlvoRa";
 
-                            R = EnviarEmailArmazem(string.Format("AlvoRa - Nova Encomenda de Internet com o numero {0}", DocNum), EmailConteudo, Path1);
+                            bEmailEnviado = EnviarEmailArmazem(string.Format("AlvoRa - Nova Encomenda de Internet com o numero {0}", DocNum), EmailConteudo, Path1);
 
-                            if (R == false)
+                            if (bEmailEnviado == false)
                             {
                                 DaLog("Ocorreu um erro no envio do email da encomenda para o armazém, com o documento " + DocFinal);
                             }
@@ -2240,9 +2226,9 @@ namespace Drarotro.Wordpress.Extensibility
                                 EmailConteudo += Environment.NewLine;
                                 EmailConteudo += "AlvoRa";
 
-                                R = EnviarEmailFornecedor(strEmailLoja, string.Format("AlvoRa - Encomenda '{0}' ao domicílio - Expedida", DocNum), EmailConteudo, strEmailLoja, Path1);
+                                bEmailEnviado = EnviarEmailFornecedor(strEmailLoja, string.Format("AlvoRa - Encomenda '{0}' ao domicílio - Expedida", DocNum), EmailConteudo, strEmailLoja, Path1);
 
-                                if (R == false)
+                                if (bEmailEnviado == false)
                                 {
                                     DaLog("Ocorreu um erro no envio do email para a loja, do documento " + DocFinal);
                                 }
@@ -2271,7 +2257,7 @@ namespace Drarotro.Wordpress.Extensibility
 
                 DaLog("Ocorreu um erro na gravação do documento - " + strErro);
             }
-            return strDocOrigEnc;
+            return strDocCriado;
         }
 
         #endregion
@@ -2313,23 +2299,23 @@ namespace Drarotro.Wordpress.Extensibility
                 {
                     // A comma-separated list of files is merged into one attachment. A single path
                     // is attached as it is.
-                    string[] f = ficheiro.Split(',');
-                    if (f.Count() > 1)
+                    string[] ficheiros = ficheiro.Split(',');
+                    if (ficheiros.Count() > 1)
                     {
-                        string[] s = new string[f.Count()];
+                        string[] s = new string[ficheiros.Count()];
 
                         int i = 0;
                         // The merged file's name is the first part's path with every "_1" removed.
                         // For example, ".../GT_A_5_1.pdf" becomes ".../GT_A_5.pdf". A "_1"
                         // elsewhere in the path is removed as well.
-                        var FinalPart = f[0].Replace("_1", "");
-                        foreach (string item in f)
+                        var FicheiroJunto = ficheiros[0].Replace("_1", "");
+                        foreach (string item in ficheiros)
                         {
                             s[i] = item;
                             i++;
                         }
-                        MergePDFs(FinalPart, s);
-                        mail.Attachments.Add(new Attachment(FinalPart));
+                        MergePDFs(FicheiroJunto, s);
+                        mail.Attachments.Add(new Attachment(FicheiroJunto));
                     }
                     else
                         mail.Attachments.Add(new Attachment(ficheiro));
@@ -2378,20 +2364,20 @@ namespace Drarotro.Wordpress.Extensibility
 
                 if (!string.IsNullOrEmpty(ficheiro))
                 {
-                    string[] f = ficheiro.Split(',');
-                    if (f.Count() > 1)
+                    string[] ficheiros = ficheiro.Split(',');
+                    if (ficheiros.Count() > 1)
                     {
-                        string[] s = new string[f.Count()];
+                        string[] s = new string[ficheiros.Count()];
 
                         int i = 0;
-                        var FinalPart = f[0].Replace("_1", "");
-                        foreach (string item in f)
+                        var FicheiroJunto = ficheiros[0].Replace("_1", "");
+                        foreach (string item in ficheiros)
                         {
                             s[i] = item;
                             i++;
                         }
-                        MergePDFs(FinalPart, s);
-                        mail.Attachments.Add(new Attachment(FinalPart));
+                        MergePDFs(FicheiroJunto, s);
+                        mail.Attachments.Add(new Attachment(FicheiroJunto));
                     }
                     else
                         mail.Attachments.Add(new Attachment(ficheiro));
@@ -2550,7 +2536,7 @@ namespace Drarotro.Wordpress.Extensibility
                 InvBEDocumentoTransf objDoc = new InvBEDocumentoTransf();
 
                 string strArmazem = "";
-                string strNumInterno = "";
+                string strAvisos = "";
                 string strSerieDefeito = "";
                 string StrTextoDiscPLAF = "";
 
@@ -2563,12 +2549,12 @@ namespace Drarotro.Wordpress.Extensibility
 
                 if (DocSel.Value.IndexOf("/") > 0)
                 {
-                    objDoc.Tipodoc = (string)DocSel.Value.Split('/')[0];
-                    objDoc.Serie = (string)DocSel.Value.Split('/')[1];
+                    objDoc.Tipodoc = DocSel.Value.Split('/')[0];
+                    objDoc.Serie = DocSel.Value.Split('/')[1];
                 }
                 else
                 {
-                    objDoc.Tipodoc = (string)DocSel.Value;
+                    objDoc.Tipodoc = DocSel.Value;
 
                     // Buscar Serie Documento Defeito
                     try
@@ -2625,10 +2611,10 @@ namespace Drarotro.Wordpress.Extensibility
                     StrQuantidadeD = Utils.FDbl(StrQuantidade.Replace(".", ","));
 
                     Motor.Inventario.Transferencias.AdicionaLinhaOrigem(objDoc, StrRef, "ICP", "ICP", "DISP", StrQuantidadeD, "");
-                    foreach (InvBELinhaDestinoTransf intLinhaDT in objDoc.LinhasOrigem.GetEdita(objDoc.LinhasOrigem.NumItens).LinhasDestino)
+                    foreach (InvBELinhaDestinoTransf linhaDestino in objDoc.LinhasOrigem.GetEdita(objDoc.LinhasOrigem.NumItens).LinhasDestino)
                     {
-                        intLinhaDT.Armazem = StrArmazemDevolucao;
-                        intLinhaDT.Localizacao = StrArmazemDevolucao;
+                        linhaDestino.Armazem = StrArmazemDevolucao;
+                        linhaDestino.Localizacao = StrArmazemDevolucao;
                     }
 
                 }
@@ -2637,7 +2623,7 @@ namespace Drarotro.Wordpress.Extensibility
                 {
                     using (TransactionScope scope = GetNewTransaction())
                     {
-                        Motor.Inventario.Transferencias.Actualiza(objDoc, ref strNumInterno);
+                        Motor.Inventario.Transferencias.Actualiza(objDoc, ref strAvisos);
 
                         DaLog("Documento criado com sucesso: " + objDoc.Tipodoc + "/" + objDoc.Serie + " " + objDoc.NumDoc + " (" + strObservacoes + ")");
 
@@ -2684,17 +2670,17 @@ namespace Drarotro.Wordpress.Extensibility
                         {
                             if (System.IO.File.Exists(Path1.Replace(".pdf", "_1.pdf")))
                             {
-                                string[] f = { Path1.Replace(".pdf", "_1.pdf"), Path1.Replace(".pdf", "_2.pdf"), Path1.Replace(".pdf", "_3.pdf") };
-                                MergePDFs(Path1, f);
+                                string[] partes = { Path1.Replace(".pdf", "_1.pdf"), Path1.Replace(".pdf", "_2.pdf"), Path1.Replace(".pdf", "_3.pdf") };
+                                MergePDFs(Path1, partes);
                             }
                         }
 
                         strErros = CriaEncomendaNoICP(objDocBensCirculacao, DocFinal, Path1);
 
-                        bool Q = false;
+                        bool bMarcou = false;
 
-                        Q = MarcaEncomendaICPComoExportada(StrOrigem, objDoc.Tipodoc + "/" + objDoc.Serie + " " + objDoc.NumDoc);
-                        if (Q == false)
+                        bMarcou = MarcaEncomendaICPComoExportada(StrOrigem, objDoc.Tipodoc + "/" + objDoc.Serie + " " + objDoc.NumDoc);
+                        if (bMarcou == false)
                             DaLog("Ocorreu um erro ao marcar o documento (com o id: '" + StrOrigem + "') como exportado na intranet");
 
                         scope.Complete();
@@ -2717,7 +2703,7 @@ namespace Drarotro.Wordpress.Extensibility
             DaLog("--------------------------------------------------------------------------------------------------------------------------------------------");
         }
 
-        public string CriaEncomendaNoICP(VndBEDocumentoVenda m_objDoc, string DocFinal, string FicheiroFinal, string NomeLoja = null)
+        public string CriaEncomendaNoICP(VndBEDocumentoVenda objDoc, string DocFinal, string FicheiroFinal, string NomeLoja = null)
         {
             string strRetorno = "";
 
@@ -2725,19 +2711,16 @@ namespace Drarotro.Wordpress.Extensibility
             binding.Name = "BasicHttpBinding_IServicios1";
             binding.Security.Mode = BasicHttpSecurityMode.Transport;
 
-            // Transport security means the binding only talks to this HTTPS endpoint.
+            // Transport security: the endpoint address must be HTTPS.
             var endpoint = new EndpointAddress(Properties.Settings.Default.EnderecoICP);
 
             try
             {
                 Solicitud Enc_ICP = new Solicitud();
 
-                string strIdSolicitud = "";
                 // The request id is the local time to the second. Two requests sent within the
                 // same second carry the same id.
-                strIdSolicitud = DateTime.Now.ToString("yyyyMMddHHmmss");
-
-                Enc_ICP.IdSolicitud = strIdSolicitud;
+                Enc_ICP.IdSolicitud = DateTime.Now.ToString("yyyyMMddHHmmss");
                 Enc_ICP.Login = "<ICP_LOGIN>";
                 Enc_ICP.Password = "<ICP_PASSWORD>";
                 Enc_ICP.CodEntrega = DocFinal;
@@ -2746,11 +2729,11 @@ namespace Drarotro.Wordpress.Extensibility
                 Enc_ICP.Operacion = 1;
                 Enc_ICP.SFID = "SFID";
 
-                BasBECargaDescarga infoCargaDescarga = m_objDoc.CargaDescarga;
+                BasBECargaDescarga infoCargaDescarga = objDoc.CargaDescarga;
 
                 // Without NomeLoja, the client name is the document's name. With it, the name is
                 // "Loja " followed by the store code.
-                Enc_ICP.NombreCliente = NomeLoja == null ? m_objDoc.Nome : "Loja " + NomeLoja;
+                Enc_ICP.NombreCliente = NomeLoja == null ? objDoc.Nome : "Loja " + NomeLoja;
                 Enc_ICP.TelefonoContacto1 = "210000000";
                 Enc_ICP.PersonaContacto = "Gerente loja";
 
@@ -2774,7 +2757,7 @@ namespace Drarotro.Wordpress.Extensibility
                 Linea[] pedido = new Linea[0];
                 int contador = -1;
 
-                foreach (VndBELinhaDocumentoVenda LinhaD in m_objDoc.Linhas)
+                foreach (VndBELinhaDocumentoVenda LinhaD in objDoc.Linhas)
                 {
                     double dblQuant = 0;
 
@@ -2860,10 +2843,10 @@ namespace Drarotro.Wordpress.Extensibility
             // process.
             if (TransactionManager.MaximumTimeout < TimeSpan.FromHours(1))
             {
-                var maximumTimeourField = typeof(TransactionManager).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic)
+                var maximumTimeoutField = typeof(TransactionManager).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic)
                     .Single(item => item.Name == "_maximumTimeout" || item.Name == "maxTimeout");
 
-                maximumTimeourField.SetValue(null, TimeSpan.FromHours(1));
+                maximumTimeoutField.SetValue(null, TimeSpan.FromHours(1));
             }
 
             // ReadUncommitted lets reads inside the scope see rows that other sessions have not
@@ -2877,8 +2860,7 @@ namespace Drarotro.Wordpress.Extensibility
 
             // Required joins an ambient transaction if one exists; otherwise it starts a new one
             // that the caller owns through the using block.
-            var scope = new TransactionScope(TransactionScopeOption.Required, transactionOptions);
-            return scope;
+            return new TransactionScope(TransactionScopeOption.Required, transactionOptions);
         }
 
         #endregion
@@ -2912,13 +2894,13 @@ namespace Drarotro.Wordpress.Extensibility
                             // Every plain file under /EF is downloaded to the temp folder with the
                             // same name and processed. Subfolders and links are skipped.
                             FtpListItem[] items = client.GetListing("/EF");
-                            foreach (FtpListItem f in items)
+                            foreach (FtpListItem itemFtp in items)
                             {
-                                if (f.Type == FtpObjectType.File)
+                                if (itemFtp.Type == FtpObjectType.File)
                                 {
-                                    string FicheiroFinal = System.IO.Path.GetTempPath() + f.Name;
+                                    string FicheiroFinal = System.IO.Path.GetTempPath() + itemFtp.Name;
 
-                                    client.DownloadFile(FicheiroFinal, f.FullName);
+                                    client.DownloadFile(FicheiroFinal, itemFtp.FullName);
 
                                     TrataFicheiroVGRICP(FicheiroFinal);
                                 }
@@ -2926,9 +2908,9 @@ namespace Drarotro.Wordpress.Extensibility
                         }
 
                     }
-                    catch (Exception webex)
+                    catch (Exception ex)
                     {
-                        MessageBox.Show(webex.ToString());
+                        MessageBox.Show(ex.ToString());
                     }
                 }
 
@@ -2961,11 +2943,11 @@ namespace Drarotro.Wordpress.Extensibility
                         // source document that has already been transformed is skipped, so
                         // reprocessing the same file adds nothing for it. If several documents
                         // match, the first row is used.
-                        strCodigoIDLoja = (string)DaValorAtributo(string.Format("select ID as Result from CabecCompras WITH (NOLOCK) where ID not in (select distinct IdDocOrigem from CabecCompras WITH (NOLOCK) where IdDocOrigem IS NOT NULL) AND CDU_IcpDocID='{0}'", strCodigoIDLoja.Replace("'", "''")));
+                        strCodigoIDLoja = DaValorAtributo(string.Format("select ID as Result from CabecCompras WITH (NOLOCK) where ID not in (select distinct IdDocOrigem from CabecCompras WITH (NOLOCK) where IdDocOrigem IS NOT NULL) AND CDU_IcpDocID='{0}'", strCodigoIDLoja.Replace("'", "''")));
 
                         if (!string.IsNullOrEmpty(strCodigoIDLoja))
                         {
-                            string StrCodggMensagem = "";
+                            string StrAvisos = "";
 
                             string SerieDefeito = "";
 
@@ -2977,12 +2959,12 @@ namespace Drarotro.Wordpress.Extensibility
 
                             if (DocSel.Value.IndexOf("/") > 0)
                             {
-                                objDoc.Tipodoc = (string)DocSel.Value.Split('/')[0];
-                                objDoc.Serie = (string)DocSel.Value.Split('/')[1];
+                                objDoc.Tipodoc = DocSel.Value.Split('/')[0];
+                                objDoc.Serie = DocSel.Value.Split('/')[1];
                             }
                             else
                             {
-                                objDoc.Tipodoc = (string)DocSel.Value;
+                                objDoc.Tipodoc = DocSel.Value;
 
                                 //Buscar Serie Documento Defeito
                                 try
@@ -3020,7 +3002,7 @@ namespace Drarotro.Wordpress.Extensibility
                             foreach (XmlNode noderef in nodelinhas)
                             {
                                 string strRef = System.Net.WebUtility.UrlDecode(noderef.ChildNodes[1].InnerText);
-                                double strQuantidade = Convert.ToDouble(System.Net.WebUtility.UrlDecode(noderef.ChildNodes[2].InnerText));
+                                double dblQuantidade = Convert.ToDouble(System.Net.WebUtility.UrlDecode(noderef.ChildNodes[2].InnerText));
 
 
                                 int intLinhaT = 0;
@@ -3034,7 +3016,7 @@ namespace Drarotro.Wordpress.Extensibility
                                 {
                                     string CodFil = Documento.Filial;
                                     string Serie = Documento.Serie;
-                                    Motor.Compras.Documentos.AdicionaLinhaTransformada(objDoc, Documento.Tipodoc, Documento.NumDoc, intLinhaT, ref CodFil, ref Serie, strQuantidade);
+                                    Motor.Compras.Documentos.AdicionaLinhaTransformada(objDoc, Documento.Tipodoc, Documento.NumDoc, intLinhaT, ref CodFil, ref Serie, dblQuantidade);
 
                                     // Transformed lines keep the source document's data but are
                                     // moved to the ICP warehouse and location.
@@ -3044,13 +3026,13 @@ namespace Drarotro.Wordpress.Extensibility
                                 else
                                 {
                                     string strLocalizacao = "ICP";
-                                    Motor.Compras.Documentos.AdicionaLinha(objDoc, strRef, ref strQuantidade, ref strLocalizacao, ref strLocalizacao);
+                                    Motor.Compras.Documentos.AdicionaLinha(objDoc, strRef, ref dblQuantidade, ref strLocalizacao, ref strLocalizacao);
                                 }
                             }
 
                             try
                             {
-                                Motor.Compras.Documentos.Actualiza(objDoc, ref StrCodggMensagem);
+                                Motor.Compras.Documentos.Actualiza(objDoc, ref StrAvisos);
 
                                 DaLog("Documento criado com sucesso: " + objDoc.Tipodoc + "/" + objDoc.Serie + " " + objDoc.NumDoc + " (Doc. Forn. : " + StrOrigem + ")");
                             }
@@ -3085,19 +3067,18 @@ namespace Drarotro.Wordpress.Extensibility
         {
             // Returns the 1-based position of the first line whose article matches, ignoring case,
             // or 0 when no line matches.
-            int i = 0;
-            int n = 0;
+            int numLinha = 0;
 
             foreach (CmpBELinhaDocumentoCompra linha in DocECF.Linhas)
             {
-                n++;
+                numLinha++;
 
                 if (string.Equals(linha.Artigo, Artigo, StringComparison.InvariantCultureIgnoreCase))
                 {
-                    return n;
+                    return numLinha;
                 }
             }
-            return i;
+            return 0;
 
         }
 
