@@ -45,8 +45,8 @@ namespace Drarotro.Wordpress.Extensibility
 
         public static string GetSHA1(string message)
         {
-            var SHA1 = new SHA1(message);
-            return SHA1.GetHash();
+            using (var sha1 = System.Security.Cryptography.SHA1.Create())
+                return BitConverter.ToString(sha1.ComputeHash(Encoding.UTF8.GetBytes(message))).Replace("-", "").ToLowerInvariant();
         }
 
         /// <summary>
@@ -54,7 +54,8 @@ namespace Drarotro.Wordpress.Extensibility
         /// </summary>
         public static string GetSHA256(string key, string message)
         {
-            return HMAC_SHA256.HMAC(Encoding.UTF8.GetBytes(message), Encoding.UTF8.GetBytes(key));
+            using (var hmac = new System.Security.Cryptography.HMACSHA256(Encoding.UTF8.GetBytes(key)))
+                return Convert.ToBase64String(hmac.ComputeHash(Encoding.UTF8.GetBytes(message)));
         }      
 
         /// <summary>
@@ -119,19 +120,17 @@ namespace Drarotro.Wordpress.Extensibility
         /// The result is "OK" or an error text; this method never throws. The server address comes
         /// from IntegrationService, not from clsDadosWordpress.
         /// </summary>
-        public static string UploadLargeFiletoFTP(string OriginalFile, string DesinationFile)
+        public static string UploadLargeFiletoFTP(string OriginalFile, string DestinationFile)
         {
             string resultado="";
             FileStream fileStreamIn = null;
             Stream ftpStream = null;
             try
             {
-                string FileName = OriginalFile;
-                string FileServerPath = DesinationFile;
                 string ftpServerIP = IntegrationService.clsDadosWordPress.FTPAddress;
 
-                fileStreamIn = new FileStream(FileName, FileMode.Open, FileAccess.Read);
-                string ftpUrl = String.Format("{0}/{1}", ftpServerIP, FileServerPath);
+                fileStreamIn = new FileStream(OriginalFile, FileMode.Open, FileAccess.Read);
+                string ftpUrl = String.Format("{0}/{1}", ftpServerIP, DestinationFile);
                 FtpWebRequest ftpWebRequest = WebRequest.Create(ftpUrl) as FtpWebRequest;
                 ftpWebRequest.Method = WebRequestMethods.Ftp.UploadFile;
                 ftpWebRequest.Credentials = new NetworkCredential(IntegrationService.clsDadosWordPress.FTPLogin, IntegrationService.clsDadosWordPress.FTPPassword);
@@ -162,7 +161,7 @@ namespace Drarotro.Wordpress.Extensibility
             return resultado;
         }
 
-        public static string UploadFiletoICPFTP(string FTPAddress, string FTPLogin, string FTPPassword, string OriginalFile, string DesinationFile)
+        public static string UploadFiletoICPFTP(string FTPAddress, string FTPLogin, string FTPPassword, string OriginalFile, string DestinationFile)
         {
             string resultado = "";
             try
@@ -174,7 +173,7 @@ namespace Drarotro.Wordpress.Extensibility
                     clientftp.Connect();
                     // An existing remote file is overwritten. The final true makes missing remote
                     // directories get created.
-                    clientftp.UploadFile(OriginalFile, DesinationFile, FtpRemoteExists.Overwrite, true);
+                    clientftp.UploadFile(OriginalFile, DestinationFile, FtpRemoteExists.Overwrite, true);
                     resultado = "OK";
                 }
             } catch (Exception e)

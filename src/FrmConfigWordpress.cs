@@ -58,13 +58,12 @@ namespace Drarotro.Wordpress.Extensibility
         {
             string sSQL = "";
 
-            sSQL = "";
             // Each row's first column is "Documento/Serie" and becomes the item's Value, while the
             // description column is what the list shows; the save code splits Value on the slash.
             sSQL = "select Documento + '/' + SS.Serie, SS.Descricao + ' - ' +  Documento + '/' + SS.Serie as Descricao ";
             sSQL += " from DocumentosVenda DS WITH (NOLOCK) Inner Join SeriesVendas SS  WITH (NOLOCK) on DS.Documento=SS.TipoDoc ";
-            // Only series whose end date falls in the current or previous year are listed, so a
-            // saved document whose series ended earlier will not appear.
+            // Only series whose end year is last year or later are listed, so a saved document
+            // whose series ended earlier will not appear.
             sSQL += " Where YEAR(SS.DataFinal) >= Year(getdate())-1 ";
             sSQL += " and DS.TipoDocumento='2' ";
             sSQL += "order by TipoDocumento, Descricao";
@@ -97,8 +96,7 @@ namespace Drarotro.Wordpress.Extensibility
             LblErro.Text = "";
 
 
-            string sSQL = "";
-            sSQL = "select * From TDU_ConfigWordpress ";
+            string sSQL = "select * From TDU_ConfigWordpress ";
 
             StdBELista Config = Motor.Consulta(sSQL);
 
@@ -228,7 +226,7 @@ namespace Drarotro.Wordpress.Extensibility
             Close();
         }
 
-        private void FrmNewSKU_Load(object sender, EventArgs e)
+        private void FrmConfigWordpress_Load(object sender, EventArgs e)
         {
             
         }
@@ -527,7 +525,7 @@ namespace Drarotro.Wordpress.Extensibility
             this.Name = "FrmConfigWordpress";
             this.Text = "Melribex - Configuração WordPress";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FrmConfigWordpress_FormClosing);
-            this.Load += new System.EventHandler(this.FrmNewSKU_Load);
+            this.Load += new System.EventHandler(this.FrmConfigWordpress_Load);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

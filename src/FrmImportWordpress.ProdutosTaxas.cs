@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.ServiceModel;
 using ErpBS100;
-using Globals;
 using StdBE100;
 using BasBE100;
 using VndBE100;

@@ -1,8 +1,6 @@
 global using static Drarotro.Wordpress.Extensibility.Common;
 global using static Drarotro.Wordpress.Extensibility.Globals.Wordpress;
 
-namespace Globals { }
-
 namespace Drarotro.Wordpress.Extensibility.Globals
 {
     using System.Collections.Generic;

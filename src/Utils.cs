@@ -123,13 +123,12 @@ namespace Drarotro.Wordpress.Extensibility
         /// </summary>
         public static void ExecutaSql(string sql)
         {
-            String strsql="";
             // Transform strips every carriage return, line feed and tab before the statement is
             // logged and run, so each script reaches DaLogFx and ExecuteSQL as a single line.
             // Every line-start and tab in the scripts below therefore disappears, and only the
             // explicit spaces around each fragment keep tokens apart. A fragment that drops its
             // trailing space fuses with the next keyword.
-            strsql = Utils.Transform(sql.ToString());
+            string strsql = Transform(sql);
             Drarotro.Wordpress.Extensibility.Extensions.DaLogFx(strsql);
             Motor.DSO.ExecuteSQL(strsql);
         }
@@ -655,9 +654,7 @@ namespace Drarotro.Wordpress.Extensibility
         public static string DaValorAtributo(string sql)
         {
             string strDev = "";
-            StdBE100.StdBELista objListaCons;
-
-            objListaCons = Motor.Consulta(sql);
+            StdBE100.StdBELista objListaCons = Motor.Consulta(sql);
             objListaCons.NoInicio();
             while (objListaCons.NoFim() == false)
             {

@@ -7,19 +7,17 @@ namespace Drarotro.Wordpress.Extensibility
     {
         private void IntegrateSubFamily(BasBE100.BasBESubFamilia SubFamilia, int IDFamilia, string Familia, ref string Erros)
         {
-            string Resultado = "";
-            string CDU_CodWordpress = "";
+            string CDU_IDWordpress = "";
 
             Erros = "";
 
             // Pesquisa o valor do CDU_IDWordpress
-            StdBE100.StdBECampos TodosCampos = new StdBE100.StdBECampos();
-            TodosCampos = SubFamilia.CamposUtil;
+            StdBE100.StdBECampos TodosCampos = SubFamilia.CamposUtil;
             foreach (StdBE100.StdBECampo UmCampo in TodosCampos)
             {
                 // The name match ignores case. If the field appears more than once, the last one
                 // wins.
-                if (UmCampo.Nome.ToUpper() == "CDU_IDWORDPRESS") CDU_CodWordpress = UmCampo.Valor.ToString();
+                if (UmCampo.Nome.ToUpper() == "CDU_IDWORDPRESS") CDU_IDWordpress = UmCampo.Valor.ToString();
             }
 
 
@@ -27,15 +25,15 @@ namespace Drarotro.Wordpress.Extensibility
             Dados.name = SubFamilia.SubFamilia;
             Dados.description = SubFamilia.Descricao;
             Dados.slug = SubFamilia.Descricao;
-            Dados.parent = (int?)IDFamilia;
+            Dados.parent = IDFamilia;
 
             try
             {
                 // An empty or "0" CDU_IDWORDPRESS means the subfamily was never sent, so it is
                 // only created once.
-                if (CDU_CodWordpress.Length == 0 || CDU_CodWordpress == "0")
+                if (CDU_IDWordpress.Length == 0 || CDU_IDWordpress == "0")
                 {
-                    Resultado = SendHttpClientRequest<Product_Category>(clsDadosWordpress.wordpress_API + "products/categories", RequestMethod.POST, Dados, null);
+                    string Resultado = SendHttpClientRequest<Product_Category>(clsDadosWordpress.wordpress_API + "products/categories", RequestMethod.POST, Dados, null);
                     // Keeps the text between the first ':' and the last character, dropping a
                     // one-character wrapper around the payload. If the response has no ':',
                     // IndexOf returns -1 and the whole string minus its last character is kept.
